@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Like ColorComparisonEV3, but swaps this object's mesh and rides on the robot as it turns.
+/// </summary>
+public class CompareSwitchIQ : MonoBehaviour
+{
+	private enum color { green, red, blue };
+	public string slug;
+	public List<Mesh> cubeColor = new List<Mesh>();
+	public Transform robot; 
+	float targetRotation;
+	float robotRotation;
+	float goalRotation;
+	float lower;
+	float higher;
+	int choice;
+	float greenOrOther;
+	float redOrBlue;
+	bool once;
+	public int degreeOfError = 10;
+	bool started;
+	bool award;
+	
+	void Awake()
+	{
+		started = false;
+		once = false;
+		
+		// Green is picked half the time; red and blue a quarter each, not a third each.
+		greenOrOther = UnityEngine.Random.Range(0,2);
+		
+		if(greenOrOther == 0)
+		{
+			// choice 0 uses cubeColor[0] and a 90 degree turn; 1 and 2 use a 270 degree turn.
+			choice = 0;
+		}
+		else
+		{
+			redOrBlue = UnityEngine.Random.Range(0,2);
+			if(redOrBlue == 0)
+				choice = 2;
+			else
+				choice = 1;
+		}
+		
+		ChallengeManager challengeManager = (ChallengeManager)FindObjectOfType(typeof(ChallengeManager));
+		if(challengeManager != null)
+        	challengeManager.RobotLoaded += OnRobotLoad;
+        
+        Debug.Log(choice);
+        
+        switch (choice)
+        {
+        case 0:
+        	GetComponent<MeshFilter>().mesh = cubeColor[0];
+        	targetRotation = 90;
+        	break;
+        case 1:
+        	GetComponent<MeshFilter>().mesh = cubeColor[1];
+        	targetRotation = 270;
+        	break;
+        case 2:
+             GetComponent<MeshFilter>().mesh = cubeColor[2];
+             targetRotation = 270;
+             break;
+        }
+	}
+	
+	 private void OnRobotLoad(Transform robot)
+    {
+        this.robot = robot;
+    }
+    
+    void Update()
+    {
+    	if(BinderData.EmulatorState == TEmulatorState.STARTED && !started)
+        {   
+        	started = true;
+        }
+    
+    	if(!once)
+		{
+			// Parenting to the robot keeps the cube moving with it; this runs once, on the first
+			// Update, and needs robot set.
+			transform.parent = robot;
+			robotRotation = robot.transform.eulerAngles.y;
+			// Not wrapped to 0 to 360, so goals past 360 cannot be met by eulerAngles.y.
+			goalRotation = robot.transform.eulerAngles.y + targetRotation;
+			lower = goalRotation - degreeOfError;
+			higher = goalRotation + degreeOfError;
+			once = true;
+		}
+		
+    	if(!award)
+    	{
+    		// Only a stop that follows a seen start is judged, and award keeps it to one verdict.
+    		if(BinderData.EmulatorState == TEmulatorState.STOPPED && started)
+    		{
+    			if(CheckWin())
+    			{
+    				((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).CompletedChallenge(slug);
+    				award = true;
+    			}
+    			else
+    			{
+    				award = true;
+    				((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not make it to the Target!");
+    			}
+    		}
+    	}   	
+    }
+    
+    bool CheckWin()
+    {
+    	// With a positive degreeOfError this branch is the one taken.
+    	if(higher > lower)
+    	{
+    		if(lower <= robot.transform.eulerAngles.y && robot.transform.eulerAngles.y <= higher)
+    			return true;  		
+    		else
+    			return false;
+     	}	
+    	else if(higher <= lower)
+    	{
+    		if(higher <= robot.transform.eulerAngles.y && robot.transform.eulerAngles.y <= higher)
+    			return true;  		
+    		else
+    			return false;
+     	}
+     	return false;
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class RoboMowerI : MonoBehaviour
+{
+    public List<GameObject> Lines = new List<GameObject>();
+	public string achievement;
+	private bool once;
+	private int temp;
+
+    void Start()
+    {
+        // Duplicate lines are subscribed once, but the count below uses the full list, so a
+        // duplicate keeps the total from reaching zero.
+        foreach (GameObject l in Lines.Distinct())
+        {
+            l.GetComponent<SectionCounter>().SectorCrossed += SectorCrossed;
+            temp = Lines.Count;
+        }
+    }
+
+    void Update()
+    {
+
+		if(temp <= 0 && !once )
+		{
+			once = true;
+			((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).CompletedChallenge(achievement);
+			
+		}      
+    }
+
+    void SectorCrossed(SectionCounter sector)
+    {
+        // Unsubscribes so each line is counted once.
+        sector.SectorCrossed -= SectorCrossed;
+        sector.transform.GetComponent<MeshRenderer>().enabled = false;
+        temp--;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class VEXIQTouchSensorChallenge : RobotCollisionBehaviour {
+	public GameObject can;
+	public string achievement;
+
+	string name;
+	bool once;
+
+	// Use this for initialization
+	void Start () {
+		name = can.name.ToString ();
+	}
+
+	void OnTriggerEnter(Collider c) {
+		// Matches by substring, so any collider whose name contains the can's name counts.
+		if (c.name.ToString().Contains(name) && once == false) {
+			once = true;
+			ChallengeManager challengemanager = (ChallengeManager) FindObjectOfType (typeof(ChallengeManager));
+			challengemanager.CompletedChallenge(achievement);
+		}
+	}
+}
