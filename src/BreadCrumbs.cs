@@ -60,7 +60,7 @@ public class BreadCrumbs : MonoBehaviour
 	{
 		if(sc != null)
 		{
-			if(sc.currentCamera == SwitchCamera.eCamera.Robot)
+			if(sc.currentCamera == SwitchCamera.eCamera.OverTheShoulder)
 			{
 				breadString = new GUIContent(breadCrumbs[0] + " > " + breadCrumbs[1]);
 				float x = GUI.skin.label.CalcSize(breadString).x;

@@ -26,7 +26,7 @@ public class Pen : MonoBehaviour {
 		itemHolder = GameObject.Find("ItemHolder");
 		
 		transform.position = itemHolder.transform.position;
-		RemBot = GameObject.Find("Camera").GetComponent<SpringFollowCamera>().Target;
+		RemBot = GameObject.Find("Camera").GetComponent<FollowBack>().Target;
 		// Rem is never reset to false once set.
 		if(RemBot.name =="LEGO REMBot(Clone)")
 		{			

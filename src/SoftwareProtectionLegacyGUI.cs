@@ -1,10 +1,8 @@
-using System.Diagnostics;
 using System.Collections;
 using System;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using util36;
-using PDFjet.NET;
 using UnityEngine;
 using com.softwarekey.Client.RVW;
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// The ouput can be seen at the bottom of the screen
 /// </summary>
 [RequireComponent(typeof(MouseOrbitImproved))]
-[RequireComponent(typeof(SpringFollowCamera))]
+[RequireComponent(typeof(FollowBack))]
 public class SwitchCamera : MonoBehaviour
 {
 	/// <summary>
@@ -34,9 +34,9 @@ public class SwitchCamera : MonoBehaviour
 	/// </summary>
 	MouseOrbitImproved MouseOrbitScript;
 	/// <summary>
-	/// The <see cref="SpringFollowCamera"/> component
+	/// The <see cref="FollowBack"/> component
 	/// </summary>
-	SpringFollowCamera SpringFollowCameraScript;
+	FollowBack SpringFollowCameraScript;
 	/// <summary>
 	/// Set only by OnRobotLoad; while null, Update keeps the vertical center offset at zero.
 	/// </summary>
@@ -75,7 +75,7 @@ public class SwitchCamera : MonoBehaviour
 	void Awake()
 	{
 		MouseOrbitScript = GetComponent<MouseOrbitImproved> ();
-		SpringFollowCameraScript = GetComponent<SpringFollowCamera> ();
+		SpringFollowCameraScript = GetComponent<FollowBack> ();
 
         // A robot may already exist before this subscribes, so it is applied at once as well as on
         // later RobotLoaded events.

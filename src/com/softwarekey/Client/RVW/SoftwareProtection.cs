@@ -6,13 +6,10 @@ using System.Text;
 using System.Xml;
 
 // Import SoftwareKey Licensing Libraries
-using com.softwarekey.Client.Common.Runtime;
 using com.softwarekey.Client.Licensing;
 using Microsoft.Win32;
 
 using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.Events;
 
 
 namespace com.softwarekey.Client.RVW

@@ -1,0 +1,196 @@
+// Stand-in for the Unity engine's services and plain components: application, time, input, log,
+// resources, colliders, bodies, joints, renderers and cameras. Colliders and bodies only hold
+// their settings: no physics is simulated. Renderers and cameras draw nothing.
+using System;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static int targetFrameRate = -1;
+        public static int loadedLevel { get; internal set; }
+        public static string loadedLevelName { get; internal set; }
+        internal static string openedURL;
+
+        /// <summary>Asks for the level; the scene is cleared and the level recorded at the end of the frame.</summary>
+        public static void LoadLevel(int index) { Engine.levelToLoad = index; Engine.LevelRequested = index.ToString(); }
+        public static void LoadLevel(string name) { Engine.levelToLoad = name; Engine.LevelRequested = name; }
+        public static void OpenURL(string url) { openedURL = url; Debug.Log("Open URL " + url); }
+        public static void Quit() { Engine.Quit(); }
+    }
+
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+        public static float fixedDeltaTime = 0.02f;
+        public static float time { get; internal set; }
+        internal static float levelStart;
+        public static float timeSinceLevelLoad { get { return time - levelStart; } }
+    }
+
+    public static class Screen
+    {
+        public static int width { get { return 1024; } }
+        public static int height { get { return 768; } }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Return = 13,
+        Space = 32,
+        Alpha1 = 49,
+    }
+
+    public static class Input
+    {
+        public static Vector3 mousePosition { get; set; }
+        public static float GetAxis(string axisName) { return 0; }
+        public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
+        public static bool GetKeyDown(string name)
+        {
+            return Engine.keys.Any(k => string.Equals(k.ToString(), name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        public static void LogException(Exception exception, Object context = null) { Console.Error.WriteLine(exception); }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    /// <summary>Reads text assets from the Resources folder beside the program; images and prefabs
+    /// are blank placeholders, since the engine's assets are not here.</summary>
+    public static class Resources
+    {
+        public static T Load<T>(string path) where T : Object
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", path);
+            string name = Path.GetFileName(path);
+            if (typeof(T) == typeof(TextAsset))
+            {
+                string found = new[] { file, file + ".xml", file + ".txt" }.FirstOrDefault(File.Exists);
+                return found == null ? null : (T)(Object)new TextAsset { name = name, text = File.ReadAllText(found) };
+            }
+            if (typeof(Texture).IsAssignableFrom(typeof(T))) return (T)(Object)new Texture2D(1, 1) { name = name };
+            if (typeof(T) == typeof(GameObject)) return (T)(Object)new GameObject(name, false);
+            return null;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public class HideInInspector : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class RequireComponent : Attribute
+    {
+        internal Type type;
+        public RequireComponent(Type type) { this.type = type; }
+    }
+
+    public class UnityException : Exception { public UnityException(string message) : base(message) { } }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; }
+        public int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Material : Object
+    {
+        public Color color = new Color(1, 1, 1, 1);
+        public Texture mainTexture;
+        public Vector2 mainTextureOffset;
+    }
+
+    public class Mesh : Object { }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh = new Mesh(), sharedMesh;
+    }
+
+    /// <summary>Renders nothing; its bounds are the object's position and scale.</summary>
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material[] materials = { new Material() };
+        public Material material { get { return materials[0]; } set { materials[0] = value; } }
+        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+    }
+
+    public class MeshRenderer : Renderer { }
+    public class TrailRenderer : Renderer { }
+
+    public class ParticleSystem : Component
+    {
+        public float emissionRate, startSize;
+        public bool enableEmission = true;
+        public Color startColor;
+    }
+
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5;
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true, isTrigger;
+        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+    }
+
+    public class BoxCollider : Collider { }
+    public class CapsuleCollider : Collider { }
+
+    /// <summary>What an OnCollisionEnter/Exit message carries; the host makes it for the collider that touched.</summary>
+    public class Collision
+    {
+        public Collision(Collider collider) { this.collider = collider; }
+        public Collider collider { get; private set; }
+    }
+
+    public enum ForceMode { Force, Impulse }
+
+    [Flags]
+    public enum RigidbodyConstraints { None = 0, FreezeRotation = 112 }
+
+    /// <summary>Holds its velocity and settings; nothing moves it, as no physics is simulated.</summary>
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public RigidbodyConstraints constraints;
+        public bool freezeRotation, isKinematic;
+        public float mass = 1;
+
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            velocity += mode == ForceMode.Impulse ? force / mass : force * Time.fixedDeltaTime / mass;
+        }
+    }
+
+    public struct JointLimits { public float min, max; }
+
+    public class HingeJoint : Component { public JointLimits limits; }
+}
