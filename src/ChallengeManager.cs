@@ -84,15 +84,15 @@ public class ChallengeManager : MonoBehaviour
 	void Update ()
     {
 		// If the emulator is not running, pause the timer.
-		if (RobotCControl.state == TEmulatorState.STOPPED || GetComponent<InputController> ().InUse) {
+		if (RobotCControl.state != TEmulatorState.esRunning || GetComponent<InputController> ().InUse) {
             // Stopping or using the input controller also clears the no-RobotC popup.
             showNoRobotCPopup = false;
-			// By first syncing the timer with the paused time before stopping,
+			// By syncing the paused time with the timer while stopped,
 			// we can resume the time from the last time it was paused.
-			timer = Time.timeSinceLevelLoad - pausedTime;
-		} else {
-			// Every loop program is running, keep track of the time when last checking
 			pausedTime = Time.timeSinceLevelLoad - timer;
+		} else {
+			// Every loop program is running, keep track of the time
+			timer = Time.timeSinceLevelLoad - pausedTime;
 		}
 	}
 
@@ -290,7 +290,7 @@ public class ChallengeManager : MonoBehaviour
 			return;
 		}
 		failedChallenge = true;
-		// Pauses the program rather than stopping it, so Update keeps counting time.
+		// Pauses the program rather than stopping it, which also stops the timer.
 		RobotCControl.PauseProgram();
 		failMessage = message;
 		showFailedPopup = true;

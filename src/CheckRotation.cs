@@ -35,12 +35,12 @@ public class CheckRotation : MonoBehaviour
 	{
 		this.robot = robot.GetComponent<RobotControl>();	
 		robotRotation = robot.transform.eulerAngles.y;		
-		// Goal is start yaw plus targetRotation; with start 350 and target 30 it is 380, while
-		// eulerAngles.y stays within 0..360.
+		// Goal is start yaw plus targetRotation, and the window is wrapped into 0..360 as
+		// eulerAngles.y is; with start 350, target 30 and error 10 it is 10 to 30.
 		goalRotation =  robot.transform.eulerAngles.y + targetRotation;	
 		
-		lower = goalRotation - degreeOfError;
-		higher = goalRotation + degreeOfError;	
+		lower = (goalRotation - degreeOfError + 360) % 360;
+		higher = (goalRotation + degreeOfError) % 360;	
 	}
 		
 	void Update()
@@ -76,14 +76,12 @@ public class CheckRotation : MonoBehaviour
 			}
 			return false;
 		}
-		else if(higher <= lower)
+		// A window that wraps past 360 accepts a heading on either side of the wrap.
+		else if(higher < lower)
 		{
-			if(higher <= robot.transform.eulerAngles.y)
+			if(lower <= robot.transform.eulerAngles.y || robot.transform.eulerAngles.y <= higher)
 			{
-				if(robot.transform.eulerAngles.y <= higher)
-				{
-					return true;
-				}
+				return true;
 			}
 			return false;	
 		}

@@ -76,11 +76,11 @@ public class ColorComparisonEV3 : MonoBehaviour
     	if(!once)
 		{
 			robotRotation = robot.transform.eulerAngles.y;
-			// The sum is not wrapped, so a start of 200 with a 270 target gives 470, bounds 460 to
-			// 480, which eulerAngles.y (0 to 360) never reaches.
+			// The bounds are wrapped into 0 to 360 as eulerAngles.y is, so a start of 200 with a
+			// 270 target gives 470, bounds 100 to 120.
 			goalRotation = robot.transform.eulerAngles.y + targetRotation;
-			lower = goalRotation - degreeOfError;
-			higher = goalRotation + degreeOfError;
+			lower = (goalRotation - degreeOfError + 360) % 360;
+			higher = (goalRotation + degreeOfError) % 360;
 			once = true;
 		}
 		
@@ -105,8 +105,7 @@ public class ColorComparisonEV3 : MonoBehaviour
     
     bool CheckWin()
     {
-    	// With a positive degreeOfError higher is always above lower, so this branch is the one
-    	// taken.
+    	// Unless the window wraps past 360, higher is above lower.
     	if(higher > lower)
     	{
     		if(lower <= robot.transform.eulerAngles.y && robot.transform.eulerAngles.y <= higher)
@@ -114,9 +113,10 @@ public class ColorComparisonEV3 : MonoBehaviour
     		else
     			return false;
      	}	
-    	else if(higher <= lower)
+    	else if(higher < lower)
     	{
-    		if(higher <= robot.transform.eulerAngles.y && robot.transform.eulerAngles.y <= higher)
+    		// The window wraps past 360, so a heading on either side of the wrap passes.
+    		if(lower <= robot.transform.eulerAngles.y || robot.transform.eulerAngles.y <= higher)
     			return true;  		
     		else
     			return false;

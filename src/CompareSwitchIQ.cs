@@ -87,10 +87,10 @@ public class CompareSwitchIQ : MonoBehaviour
 			// Update, and needs robot set.
 			transform.parent = robot;
 			robotRotation = robot.transform.eulerAngles.y;
-			// Not wrapped to 0 to 360, so goals past 360 cannot be met by eulerAngles.y.
+			// Wrapped to 0 to 360, as eulerAngles.y is.
 			goalRotation = robot.transform.eulerAngles.y + targetRotation;
-			lower = goalRotation - degreeOfError;
-			higher = goalRotation + degreeOfError;
+			lower = (goalRotation - degreeOfError + 360) % 360;
+			higher = (goalRotation + degreeOfError) % 360;
 			once = true;
 		}
 		
@@ -115,7 +115,7 @@ public class CompareSwitchIQ : MonoBehaviour
     
     bool CheckWin()
     {
-    	// With a positive degreeOfError this branch is the one taken.
+    	// Unless the window wraps past 360, higher is above lower.
     	if(higher > lower)
     	{
     		if(lower <= robot.transform.eulerAngles.y && robot.transform.eulerAngles.y <= higher)
@@ -123,9 +123,10 @@ public class CompareSwitchIQ : MonoBehaviour
     		else
     			return false;
      	}	
-    	else if(higher <= lower)
+    	else if(higher < lower)
     	{
-    		if(higher <= robot.transform.eulerAngles.y && robot.transform.eulerAngles.y <= higher)
+    		// The window wraps past 360, so a heading on either side of the wrap passes.
+    		if(lower <= robot.transform.eulerAngles.y || robot.transform.eulerAngles.y <= higher)
     			return true;  		
     		else
     			return false;

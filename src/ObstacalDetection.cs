@@ -101,6 +101,8 @@ public class ObstacalDetection : RobotCollisionBehaviour
             Destroy(obstacle);
             
             targetWaitTime = 0;
+            waitTime.Stop();
+            waitTime.Reset();
             lagTime.Reset();
             lagTime.Start();
         }

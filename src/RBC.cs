@@ -744,12 +744,9 @@ public class RBC : MonoBehaviour {
 		}
 
 
-		// This dereferences ProductInfo.current before the null check below, so a failed table
-		// load throws here before that check runs.
-		inputStringforDebugging2 = ProductInfo.current.name.ToString();
-
 		if(ProductInfo.current != null)
 		{
+			inputStringforDebugging2 = ProductInfo.current.name.ToString();
 			if(area != null && title != null)
 			{
 				// Example: area "MOVEMENT" and title "Turning" give the key "MOVEMENT/Turning".

@@ -133,8 +133,8 @@ public class SoftwareProtectionLegacyGUI : MonoBehaviour
     SoftwareProtection _SP;
 
     /// <summary>
-    /// Static, so it survives scene loads. The first StartLoad with no expiry warning skips this
-    /// screen once, and any later StartLoad shows the screen.
+    /// Static, so it survives scene loads. The first StartLoad with a valid licence and no expiry
+    /// warning skips this screen once, and any later StartLoad shows the screen.
     /// </summary>
     static bool intializedStart = false;
 
@@ -143,7 +143,7 @@ public class SoftwareProtectionLegacyGUI : MonoBehaviour
     /// </summary>
     public void StartLoad()
     {
-        if (!SoftwareProtection.ShowExpiryWarning && !intializedStart)
+        if (SoftwareProtection.IsLicenseValid && !SoftwareProtection.ShowExpiryWarning && !intializedStart)
         {
             intializedStart = true;
             Application.LoadLevel(1);
@@ -541,9 +541,9 @@ public class SoftwareProtectionLegacyGUI : MonoBehaviour
 
 	public void ClearActivationGUI()
 	{
-		inputLicenseID = string.Empty;
-		inputPassword = string.Empty;
-		inputInstallationName = string.Empty;
+		temp1 = inputLicenseID = string.Empty;
+		temp2 = inputPassword = string.Empty;
+		temp3 = inputInstallationName = string.Empty;
 		activateMessage = string.Empty;
 	}
 

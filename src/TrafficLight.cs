@@ -62,6 +62,8 @@ public class TrafficLight : RobotCollisionBehaviour
         {
             changeBlockProperties();
             targetWaitTime = 0f;
+            waitTime.Stop();
+            waitTime.Reset();
             lagTime.Reset();
             lagTime.Start();
         }

@@ -68,12 +68,14 @@ public class TrafficLightEV3 : RobotCollisionBehaviour
                 this.waitTime.Reset();
             }
         }
-        // Once the light is green, targetWaitTime is 0 and the wait timer keeps running, so this
-        // branch can fire again and restart the lag timer.
+        // The wait timer is stopped at zero once the light is green, so the change runs once per
+        // wait and the lag timer is not restarted.
         if (this.HasRobotCollision() && this.waitTime > this.targetWaitTime)
         {
             this.changeBlockProperties();
             this.targetWaitTime = 0;
+            this.waitTime.Stop();
+            this.waitTime.Reset();
             this.lagTime.Reset();
             this.lagTime.Start();
         }

@@ -85,6 +85,8 @@ public class TrafficTheme : RobotCollisionBehaviour
         {
             this.changeBlockProperties();
             this.targetWaitTime = 0;
+            this.waitTime.Stop();
+            this.waitTime.Reset();
             this.lagTime.Reset();
             this.lagTime.Start();
         }

@@ -12,17 +12,17 @@ public class billiards : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter (Collider c) {
-		if (balls.Contains(c.transform)) {
-			// Pocketing the cue ball fails the challenge, but it is still removed and counted
-			// below.
-			if (c.gameObject.name=="p_billiardBall_cue") {
-				ChallengeManager challengemanager = (ChallengeManager) FindObjectOfType (typeof(ChallengeManager));
-				challengemanager.FailedChallenge("Cue ball pocketed");
-			}
+		// The cue ball is checked first: pocketing it fails the challenge whether or not it is
+		// listed, and it is not one of the balls to pocket.
+		if (c.gameObject.name=="p_billiardBall_cue") {
+			ChallengeManager challengemanager = (ChallengeManager) FindObjectOfType (typeof(ChallengeManager));
+			challengemanager.FailedChallenge("Cue ball pocketed");
+		}
+		else if (balls.Contains(c.transform)) {
 			balls.Remove(c.transform);
 			Destroy(c.gameObject);
 			// once keeps completion from being reported twice.
-			if (balls.Count == 0 && !once) {
+			if (balls.TrueForAll(b => b.name == "p_billiardBall_cue") && !once) {
 				once = true;
 				ChallengeManager challengemanager = (ChallengeManager) FindObjectOfType (typeof(ChallengeManager));
 				challengemanager.CompletedChallenge(null);
