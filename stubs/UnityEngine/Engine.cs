@@ -33,6 +33,9 @@ namespace UnityEngine
         /// <summary>The level last asked for with Application.LoadLevel, by index or name.</summary>
         public static string LevelRequested { get; set; }
 
+        /// <summary>The page last opened with Application.OpenURL.</summary>
+        public static string OpenedURL { get; set; }
+
         static Engine() { Screen = new List<string>(); }
 
         /// <summary>Clicks the button or toggle whose text, tooltip or style name is given, in the next frame.</summary>
@@ -52,7 +55,7 @@ namespace UnityEngine
             Screen = new List<string>();
             frame = 0; levelToLoad = null; LevelRequested = null;
             Time.time = 0; Time.levelStart = 0;
-            Application.loadedLevel = 0; Application.loadedLevelName = string.Empty; Application.openedURL = null;
+            Application.loadedLevel = 0; Application.loadedLevelName = string.Empty; OpenedURL = null;
             GUI.skin = null; GUI.enabled = true; GUI.tooltip = string.Empty; GUI.depth = 0;
             GUI.color = GUI.contentColor = new Color(1, 1, 1, 1);
             Input.mousePosition = Vector3.zero;

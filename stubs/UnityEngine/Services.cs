@@ -12,12 +12,11 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; }
-        internal static string openedURL;
 
         /// <summary>Asks for the level; the scene is cleared and the level recorded at the end of the frame.</summary>
         public static void LoadLevel(int index) { Engine.levelToLoad = index; Engine.LevelRequested = index.ToString(); }
         public static void LoadLevel(string name) { Engine.levelToLoad = name; Engine.LevelRequested = name; }
-        public static void OpenURL(string url) { openedURL = url; Debug.Log("Open URL " + url); }
+        public static void OpenURL(string url) { Engine.OpenedURL = url; }
         public static void Quit() { Engine.Quit(); }
     }
 
