@@ -79,14 +79,16 @@ public class ChallengeManager : MonoBehaviour
 
 	/// <summary>
 	/// Updates the timer and sets it in Info so the emulator can access it
-	/// Also checks to see if the program is running, if it is pasue the timer
+	/// Also checks to see if the program is running, if it is not pause the timer
 	/// </summary>
 	void Update ()
     {
-		// If the emulator is not running, pause the timer.
-		if (RobotCControl.state != TEmulatorState.esRunning || GetComponent<InputController> ().InUse) {
+		if (RobotCControl.state == TEmulatorState.STOPPED || GetComponent<InputController> ().InUse) {
             // Stopping or using the input controller also clears the no-RobotC popup.
             showNoRobotCPopup = false;
+		}
+		// If the emulator is not running, pause the timer.
+		if (RobotCControl.state != TEmulatorState.esRunning || GetComponent<InputController> ().InUse) {
 			// By syncing the paused time with the timer while stopped,
 			// we can resume the time from the last time it was paused.
 			pausedTime = Time.timeSinceLevelLoad - timer;
