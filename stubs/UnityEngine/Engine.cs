@@ -219,7 +219,9 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                throw new Exception(b.GetType().Name + "." + name + ": " + e.InnerException.Message, e.InnerException);
+                // As the engine does, a script's exception is logged and the frame goes on.
+                Debug.LogException(e.InnerException);
+                return null;
             }
             if (runCoroutine && result is IEnumerator) Start(b, (IEnumerator)result, null);
             return result;

@@ -127,7 +127,9 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        public Mesh mesh = new Mesh(), sharedMesh;
+        Mesh shared = new Mesh();
+        public Mesh mesh { get { return shared; } set { shared = value; } }
+        public Mesh sharedMesh { get { return shared; } set { shared = value; } }
     }
 
     /// <summary>Renders nothing; its bounds are the object's position and scale.</summary>
