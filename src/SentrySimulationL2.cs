@@ -77,6 +77,8 @@ public class SentrySimulationL2 : RobotCollisionBehaviour
             setBlockPosition();
             // Zero means no target, so the next entry into the zone draws a new one.
             targetWaitTime = 0f;
+            waitTime.Stop();
+            waitTime.Reset();
             lagTime.Reset();
             lagTime.Start();
         }

@@ -77,6 +77,8 @@ public class SquareLapObj : RobotCollisionBehaviour
 		if (HasRobotCollision () && waitTime > targetWaitTime) {
 			setBlockPosition ();
 			targetWaitTime = 0f;
+			waitTime.Stop ();
+			waitTime.Reset ();
 			lagTime.Reset ();
 			lagTime.Start ();
 		}
