@@ -54,9 +54,9 @@ namespace UnityEngine
             clicks.Clear(); typed.Clear(); keys.Clear();
             Screen = new List<string>();
             frame = 0; levelToLoad = null; LevelRequested = null;
-            Time.time = 0; Time.levelStart = 0;
+            Time.time = 0; Time.levelStart = 0; Time.deltaTime = Time.fixedDeltaTime;
             Application.loadedLevel = 0; Application.loadedLevelName = string.Empty; OpenedURL = null;
-            GUI.skin = null; GUI.enabled = true; GUI.tooltip = string.Empty; GUI.depth = 0;
+            GUI.skin = new GUISkin(); GUI.enabled = true; GUI.tooltip = string.Empty; GUI.depth = 0;
             GUI.color = GUI.contentColor = new Color(1, 1, 1, 1);
             Input.mousePosition = Vector3.zero;
         }

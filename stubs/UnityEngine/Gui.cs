@@ -68,7 +68,7 @@ namespace UnityEngine
     {
         public delegate void WindowFunction(int id);
 
-        public static GUISkin skin;
+        public static GUISkin skin = new GUISkin();
         public static bool enabled = true;
         public static Color color = new Color(1, 1, 1, 1), contentColor = new Color(1, 1, 1, 1);
         public static int depth;

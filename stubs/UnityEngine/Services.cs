@@ -22,7 +22,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime { get; internal set; }
+        public static float deltaTime { get; internal set; } = 0.02f;
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; internal set; }
         internal static float levelStart;
