@@ -5,20 +5,6 @@ using Xunit;
 
 public class JudgeTests : Scene
 {
-    ChallengeManager cm;
-    GameObject robot;
-
-    /// <summary>A fresh level: the referee and a robot in it.</summary>
-    ChallengeManager Level()
-    {
-        Engine.Reset();
-        BinderData.Reset();
-        Session.current = new Session();
-        cm = Referee();
-        robot = Robot();
-        return cm;
-    }
-
     static GameObject Prop(string name, string tag = "Untagged", Vector3 position = default(Vector3))
     {
         GameObject go = new GameObject(name);

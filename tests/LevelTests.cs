@@ -8,17 +8,6 @@ using Xunit;
 
 public class LevelTests : Scene
 {
-    ChallengeManager cm;
-    GameObject robot;
-
-    void Level()
-    {
-        Engine.Reset();
-        BinderData.Reset();
-        cm = Referee();
-        robot = Robot();
-    }
-
     static GameObject Inactive(string name, Transform parent = null)
     {
         GameObject go = Child(name, parent);

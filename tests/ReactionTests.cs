@@ -5,18 +5,6 @@ using Xunit;
 
 public class ReactionTests : Scene
 {
-    ChallengeManager cm;
-    GameObject robot;
-
-    void Level()
-    {
-        Engine.Reset();
-        BinderData.Reset();
-        Session.current = new Session();
-        cm = Referee();
-        robot = Robot();
-    }
-
     static T Inactive<T>(string name, Transform parent = null) where T : Component
     {
         GameObject go = Child(name, parent);

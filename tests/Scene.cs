@@ -41,6 +41,19 @@ public abstract class Scene : IDisposable
         File.Delete(LicenseConfiguration.VolumeLicenseFilePath);
     }
 
+    protected ChallengeManager cm;
+    protected GameObject robot;
+
+    /// <summary>A fresh level: the referee and a robot in it.</summary>
+    protected void Level()
+    {
+        Engine.Reset();
+        BinderData.Reset();
+        Session.current = new Session();
+        cm = Referee();
+        robot = Robot();
+    }
+
     protected static object Get(object o, string field)
     {
         return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
