@@ -17,10 +17,12 @@ public class LicenceTests : Scene
     [Fact]
     public void StartWithValidLicenceGoesOnToLevelOne()
     {
-        StoreLicence("License", DateTime.Now.AddDays(-1), DateTime.Now.AddYears(5));
+        StoreLicence("License", DateTime.Now.AddDays(-1), DateTime.Now.AddYears(5),
+            customData: "&lt;SampleLicenseSettings&gt;&lt;SimpleTextEditorOptions&gt;&lt;Ruins&gt;true&lt;/Ruins&gt;&lt;/SimpleTextEditorOptions&gt;&lt;/SampleLicenseSettings&gt;");
         SoftwareProtection sp = LicenceScreen();
         Assert.Equal("Non-Expiring", SoftwareProtection.LicenseStatus);
         Assert.True(SoftwareProtection.IsLicenseValid);
+        Assert.Equal(new[] { "Ruins" }, sp.AllFeatures.ListFeatures.Values.Where(f => f.Enabled).Select(f => f.Name));
         Assert.Equal("1", Engine.LevelRequested);
     }
 
