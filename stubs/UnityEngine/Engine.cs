@@ -73,11 +73,16 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Frame();
         }
 
-        static IEnumerable<MonoBehaviour> Live()
+        /// <summary>The awake, enabled scripts on active objects, as the frame starts a pass.</summary>
+        static List<MonoBehaviour> Live()
         {
-            return scene.ToList().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
-                .Where(b => !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy);
+            return scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Runs).ToList();
+        }
+
+        /// <summary>A script runs while it is awake, enabled and on an active object.</summary>
+        static bool Runs(MonoBehaviour b)
+        {
+            return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy;
         }
 
         static void Frame()
@@ -85,13 +90,13 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = Time.fixedDeltaTime;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in Live().Where(b => !b.started).ToList())
+            foreach (MonoBehaviour b in Live().Where(b => !b.started))
             {
                 b.started = true;
                 Call(b, "Start", null);
             }
-            foreach (MonoBehaviour b in Live().ToList()) if (b.enabled) Call(b, "FixedUpdate", null);
-            foreach (MonoBehaviour b in Live().ToList()) if (b.enabled && b.started) Call(b, "Update", null);
+            foreach (MonoBehaviour b in Live()) if (Runs(b)) Call(b, "FixedUpdate", null);
+            foreach (MonoBehaviour b in Live()) if (Runs(b) && b.started) Call(b, "Update", null);
 
             foreach (Pending p in invokes.Where(p => p.at <= Time.time + 0.00001f).ToList())
             {
@@ -99,6 +104,7 @@ namespace UnityEngine
                 if (p.rate >= 0) p.at += Math.Max(p.rate, Time.fixedDeltaTime); else invokes.Remove(p);
                 if (!p.owner.destroyed && p.owner.gameObject.activeInHierarchy) Call(p.owner, p.method, null);
             }
+            coroutines.RemoveAll(c => c.owner.destroyed);
             foreach (Coroutine c in coroutines.ToList())
             {
                 if (!c.done && frame >= c.resumeFrame && Time.time >= c.resumeAt - 0.00001f) Advance(c);
@@ -106,7 +112,7 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
 
             drawing = new List<string>();
-            foreach (MonoBehaviour b in Live().ToList())
+            foreach (MonoBehaviour b in Live())
             {
                 fieldIndex = 0;
                 GUI.tooltip = string.Empty;
@@ -133,7 +139,7 @@ namespace UnityEngine
         /// <summary>Ends the program as the engine does: every live script gets OnApplicationQuit.</summary>
         public static void Quit()
         {
-            foreach (MonoBehaviour b in Live().ToList()) Call(b, "OnApplicationQuit", null);
+            foreach (MonoBehaviour b in Live()) Call(b, "OnApplicationQuit", null);
         }
 
         internal static void Register(GameObject go)
