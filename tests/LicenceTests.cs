@@ -95,8 +95,11 @@ public class LicenceTests : Scene
         Click("NO");
         Assert.False(Shows("Label: Are you sure you want to deactivate?"));
 
+        Engine.Type(0, "777");
         Click("DEACTIVATE");
+        Assert.True(Shows("TextField: 777"));
         Click("YES", 6);
+        Assert.False(Shows("TextField: 777"));
         Assert.True(Shows("Label: The license was not deactivated.  Error: (9102)The shared licence server refused the deactivation."), ScreenText());
         Assert.True(SoftwareProtection.IsLicenseValid);
     }
