@@ -9,7 +9,6 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text = string.Empty, tooltip = string.Empty;
-        public Texture image;
         public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
         public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
