@@ -40,7 +40,7 @@ public class CheckRotation : MonoBehaviour
 		goalRotation =  robot.transform.eulerAngles.y + targetRotation;	
 		
 		lower = (goalRotation - degreeOfError + 360) % 360;
-		higher = (goalRotation + degreeOfError) % 360;	
+		higher = (goalRotation + degreeOfError + 360) % 360;	
 	}
 		
 	void Update()

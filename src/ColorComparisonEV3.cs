@@ -80,7 +80,7 @@ public class ColorComparisonEV3 : MonoBehaviour
 			// 270 target gives 470, bounds 100 to 120.
 			goalRotation = robot.transform.eulerAngles.y + targetRotation;
 			lower = (goalRotation - degreeOfError + 360) % 360;
-			higher = (goalRotation + degreeOfError) % 360;
+			higher = (goalRotation + degreeOfError + 360) % 360;
 			once = true;
 		}
 		

@@ -90,7 +90,7 @@ public class CompareSwitchIQ : MonoBehaviour
 			// Wrapped to 0 to 360, as eulerAngles.y is.
 			goalRotation = robot.transform.eulerAngles.y + targetRotation;
 			lower = (goalRotation - degreeOfError + 360) % 360;
-			higher = (goalRotation + degreeOfError) % 360;
+			higher = (goalRotation + degreeOfError + 360) % 360;
 			once = true;
 		}
 		

@@ -379,18 +379,24 @@ public class JudgeTests : Scene
     [Fact]
     public void HeadingJudgesAcceptATurnAcrossNorth()
     {
-        Level();
-        robot.transform.rotation = Quaternion.Euler(0, 350, 0);
-        CheckRotation check = Add<CheckRotation>(new GameObject("heading"));
-        check.targetRotation = 30;
-        check.degreeOfError = 10;
-        check.slug = "turn";
-        Engine.Step();
-        robot.transform.rotation = Quaternion.Euler(0, 15, 0);
-        Engine.Step();
-        Emulator(TEmulatorState.esRunning);
-        Engine.Step();
-        Assert.Equal("completed", Verdict(cm));
+        string Turn(float start, float targetRotation, float end)
+        {
+            Level();
+            robot.transform.rotation = Quaternion.Euler(0, start, 0);
+            CheckRotation check = Add<CheckRotation>(new GameObject("heading"));
+            check.targetRotation = targetRotation;
+            check.degreeOfError = 10;
+            check.slug = "turn";
+            Engine.Step();
+            robot.transform.rotation = Quaternion.Euler(0, end, 0);
+            Engine.Step();
+            Emulator(TEmulatorState.esRunning);
+            Engine.Step();
+            return Verdict(cm);
+        }
+        Assert.Equal("completed", Turn(350, 30, 15));
+        Assert.Equal("failed: You did not make it to the Target!", Turn(20, -60, 355));
+        Assert.Equal("completed", Turn(20, -60, 322));
 
         Level();
         robot.transform.rotation = Quaternion.Euler(0, 200, 0);
