@@ -14,7 +14,7 @@ public class PlatformInfo : NamedEntity
 
 	public static PlatformInfo current
 	{
-		get { return chosen ?? List.Find(p => p.id == BinderData.PlatformType); }
+		get { return chosen ?? List.Find(p => p.id == BinderData.PlatformType) ?? new PlatformInfo(BinderData.PlatformType.ToString(), BinderData.PlatformType); }
 		set { chosen = value; }
 	}
 

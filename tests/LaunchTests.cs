@@ -30,6 +30,7 @@ public class LaunchTests : Scene
     {
         Assert.Equal("EV3|EV3|lego|MOVEMENT/Turning In Place|sp2|EV3_TurningInPlace", Launch("Unknown", "ev3 ev3bot ev3turninginplace sp2"));
         Assert.Equal("VEXIQ|Clawbot IQ - Arm Up|vex|SENSING/Vacuum|sp1|IQ_Vacuum", Launch("Unknown", "-VEXIQ vexiqclawbotarm iqvacuum sp1"));
+        Assert.Equal("VEX_EDR|Clawbot IQ|vex|SENSING/Vacuum|sp1|IQ_Vacuum", Launch("VEX_EDR", "iqvacuum sp1"));
     }
 
     [Fact]
@@ -135,6 +136,10 @@ public class LaunchTests : Scene
     public void RestartExitResetReplaceAndRemotePlayer()
     {
         RobotInfo.current = RobotInfo.List.Lookup("Clawbot IQ");
+        ProductInfo.current = ProductInfo.ReadFromResource("Tables/vex");
+        ProductInfo.current.levels.Lookup("SENSING/Vacuum").scene.Load();
+        Engine.Step();
+        Engine.LevelRequested = null;
         ChallengeManager cm = Referee();
         Engine.Step();
         GameObject first = cm.currentRobot;
@@ -156,9 +161,8 @@ public class LaunchTests : Scene
         Emulator(TEmulatorState.esRunning);
         cm.RestartChallenge();
         Assert.Equal(TEmulatorState.esStopped, BinderData.EmulatorState);
-        Assert.Equal("0", Engine.LevelRequested);
+        Assert.Equal("IQ_Vacuum", Engine.LevelRequested);
 
-        ProductInfo.current = ProductInfo.ReadFromResource("Tables/vex");
         cm.ExitToMenu();
         Assert.Equal("VexMenu", Engine.LevelRequested);
     }
@@ -192,6 +196,8 @@ public class LaunchTests : Scene
 
         Click("ttMenu");
         Assert.Equal("0", Engine.LevelRequested);
+        Application.LoadLevel("IQ_Vacuum");
+        Engine.Step();
         Engine.LevelRequested = null;
         Robot();
         referee = new GameObject("ChallengeManager");
@@ -200,6 +206,6 @@ public class LaunchTests : Scene
         Add<ChallengeManager>(referee);
         BinderData.SimulationReset = true;
         Engine.Step();
-        Assert.Equal("0", Engine.LevelRequested);
+        Assert.Equal("IQ_Vacuum", Engine.LevelRequested);
     }
 }

@@ -19,7 +19,9 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static int frame;
-        internal static object levelToLoad;
+        internal static int? levelToLoad;
+        /// <summary>The levels asked for by name, numbered from 100 on in the order first asked for.</summary>
+        internal static readonly List<string> levelNames = new List<string>();
 
         internal static readonly List<string> clicks = new List<string>();
         internal static readonly Dictionary<int, string> typed = new Dictionary<int, string>();
@@ -53,7 +55,7 @@ namespace UnityEngine
             scene.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
             clicks.Clear(); typed.Clear(); keys.Clear();
             Screen = new List<string>();
-            frame = 0; levelToLoad = null; LevelRequested = null;
+            frame = 0; levelToLoad = null; LevelRequested = null; levelNames.Clear();
             Time.time = 0; Time.levelStart = 0; Time.deltaTime = Time.fixedDeltaTime;
             Application.loadedLevel = 0; Application.loadedLevelName = string.Empty; OpenedURL = null;
             GUI.skin = new GUISkin(); GUI.enabled = true; GUI.tooltip = string.Empty; GUI.depth = 0;
@@ -130,8 +132,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in scene.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
             coroutines.Clear(); invokes.Clear();
-            if (levelToLoad is int) Application.loadedLevel = (int)levelToLoad;
-            else Application.loadedLevelName = (string)levelToLoad;
+            Application.loadedLevel = levelToLoad.Value;
+            Application.loadedLevelName = levelNames.ElementAtOrDefault(levelToLoad.Value - 100) ?? string.Empty;
             levelToLoad = null;
             Time.levelStart = Time.time;
         }

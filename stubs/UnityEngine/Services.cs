@@ -14,8 +14,12 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; }
 
         /// <summary>Asks for the level; the scene is cleared and the level recorded at the end of the frame.</summary>
-        public static void LoadLevel(int index) { Engine.levelToLoad = index; Engine.LevelRequested = index.ToString(); }
-        public static void LoadLevel(string name) { Engine.levelToLoad = name; Engine.LevelRequested = name; }
+        public static void LoadLevel(int index) { Engine.levelToLoad = index; Engine.LevelRequested = Engine.levelNames.ElementAtOrDefault(index - 100) ?? index.ToString(); }
+        public static void LoadLevel(string name)
+        {
+            if (!Engine.levelNames.Contains(name)) Engine.levelNames.Add(name);
+            LoadLevel(100 + Engine.levelNames.IndexOf(name));
+        }
         public static void OpenURL(string url) { Engine.OpenedURL = url; }
         public static void Quit() { Engine.Quit(); }
     }
