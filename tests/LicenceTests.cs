@@ -242,7 +242,6 @@ public class LicenceTests : Scene
         Assert.False(Shows("Button: ACTIVATE"));
         Assert.False(Shows("Button: CONTINUE"));
 
-        Registry.CurrentUser.DeleteSubKeyTree(@"Software\Wow6432Node");
         Click("REPAIR LICENSE");
         Engine.Run(1);
         Assert.NotNull(Registry.CurrentUser.OpenSubKey(Protection));
