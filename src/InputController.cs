@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the robot from the keyboard.
+/// Reports keyboard driving: whether a driving key (the arrows or W/A/S/D) is held.
 /// </summary>
 public class InputController : MonoBehaviour
 {

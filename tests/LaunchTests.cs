@@ -100,6 +100,12 @@ public class LaunchTests : Scene
         Emulator(TEmulatorState.esRunning);
         Engine.Run(1);
         Assert.Equal(3, cm.getTimer(), 1);
+        Engine.Hold(KeyCode.UpArrow);
+        Engine.Run(1);
+        Assert.Equal(3, cm.getTimer(), 1);
+        Engine.Release(KeyCode.UpArrow);
+        Engine.Run(1);
+        Assert.Equal(4, cm.getTimer(), 1);
     }
 
     [Fact]

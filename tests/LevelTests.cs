@@ -152,6 +152,7 @@ public class LevelTests : Scene
     {
         Level();
         RobotInfo.current = RobotInfo.List.Lookup("EV3");
+        robot.transform.rotation = Quaternion.Euler(0, 90, 0);
         GameObject rig = Inactive("Camera");
         rig.AddComponent<Rigidbody>();
         rig.AddComponent<SensorViz>();
@@ -168,6 +169,15 @@ public class LevelTests : Scene
         Assert.Equal(SwitchCamera.eCamera.CustomView, bar.currentCamera);
         Assert.True(rig.GetComponent<MouseOrbitImproved>().enabled);
         Assert.False(rig.GetComponent<FollowBack>().enabled);
+        MouseOrbitImproved orbit = rig.GetComponent<MouseOrbitImproved>();
+        Vector3 lookAt = robot.transform.position + robot.transform.TransformDirection(orbit.LookAtOffset);
+        Vector3 before = rig.transform.position;
+        Engine.Hold(KeyCode.Mouse0);
+        Engine.MoveMouse(new Vector3(100, 0, 0));
+        Engine.Step();
+        Engine.Release(KeyCode.Mouse0);
+        Assert.True(Vector3.Distance(before, rig.transform.position) > 10);
+        Assert.Equal(Vector3.Distance(before, lookAt), Vector3.Distance(rig.transform.position, lookAt), 3);
 
         Click("ttCam2");
         Assert.True(bar.StaticCamera.enabled);
@@ -177,6 +187,8 @@ public class LevelTests : Scene
         Engine.Step(2);
         Assert.Equal(SwitchCamera.eCamera.OverTheShoulder, bar.currentCamera);
         Assert.True(bar.MovingCamera.enabled);
+        Vector3 behind = robot.transform.InverseTransformPoint(rig.transform.position) - new Vector3(0, 1, 1).normalized * 65;
+        Assert.True(behind.y > 0 && behind.z > 0);
 
         bool sensors = rig.GetComponent<SensorViz>().enabled;
         Click("ttSensorViz");

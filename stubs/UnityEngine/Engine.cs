@@ -26,6 +26,9 @@ namespace UnityEngine
         internal static readonly List<string> clicks = new List<string>();
         internal static readonly Dictionary<int, string> typed = new Dictionary<int, string>();
         internal static readonly List<KeyCode> keys = new List<KeyCode>();
+        internal static readonly List<KeyCode> held = new List<KeyCode>();
+        internal static Vector3 mouseMove;
+        internal static float mouseScroll;
         internal static List<string> drawing = new List<string>();
         internal static int fieldIndex;
 
@@ -46,14 +49,30 @@ namespace UnityEngine
         /// <summary>Types into the n-th text or password field (from 0) in the next frame.</summary>
         public static void Type(int field, string text) { typed[field] = text; }
 
+        /// <summary>Presses a key, or a mouse button from KeyCode.Mouse0 on, in the next frame.</summary>
         public static void Press(KeyCode key) { keys.Add(key); }
+
+        /// <summary>Holds a key or mouse button down from the next frame until it is released.</summary>
+        public static void Hold(KeyCode key) { held.Add(key); }
+
+        public static void Release(KeyCode key) { held.Remove(key); }
+
+        /// <summary>Moves the mouse to a screen position (pixels, y up from the bottom) and turns its
+        /// wheel; the movement is the next frame's.</summary>
+        public static void MoveMouse(Vector3 position, float scroll = 0)
+        {
+            mouseMove += position - Input.mousePosition;
+            mouseScroll += scroll;
+            Input.mousePosition = position;
+        }
 
         /// <summary>Empties the scene and puts time, input and the GUI state back to their start.</summary>
         public static void Reset()
         {
             foreach (GameObject go in scene) { go.registered = false; go.destroyed = true; }
             scene.Clear(); destroyQueue.Clear(); coroutines.Clear(); invokes.Clear();
-            clicks.Clear(); typed.Clear(); keys.Clear();
+            clicks.Clear(); typed.Clear(); keys.Clear(); held.Clear();
+            mouseMove = Vector3.zero; mouseScroll = 0;
             Screen = new List<string>();
             frame = 0; levelToLoad = null; LevelRequested = null; levelNames.Clear();
             Time.time = 0; Time.levelStart = 0; Time.deltaTime = Time.fixedDeltaTime;
@@ -122,6 +141,7 @@ namespace UnityEngine
             }
             Screen = drawing;
             clicks.Clear(); typed.Clear(); keys.Clear();
+            mouseMove = Vector3.zero; mouseScroll = 0;
 
             foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
             destroyQueue.Clear();

@@ -45,12 +45,41 @@ namespace UnityEngine
         Return = 13,
         Space = 32,
         Alpha1 = 49,
+        A = 97,
+        D = 100,
+        S = 115,
+        W = 119,
+        UpArrow = 273,
+        DownArrow = 274,
+        RightArrow = 275,
+        LeftArrow = 276,
+        Mouse0 = 323,
     }
 
+    /// <summary>Answers from the keys, buttons and mouse movement the host gives (Engine.Press,
+    /// Hold, Release, MoveMouse), with the engine's default axes.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition { get; set; }
-        public static float GetAxis(string axisName) { return 0; }
+        public static Vector3 mousePosition { get; internal set; }
+
+        public static float GetAxis(string axisName)
+        {
+            switch (axisName)
+            {
+                case "Horizontal": return Held(KeyCode.RightArrow, KeyCode.D) - Held(KeyCode.LeftArrow, KeyCode.A);
+                case "Vertical": return Held(KeyCode.UpArrow, KeyCode.W) - Held(KeyCode.DownArrow, KeyCode.S);
+                // The default mouse axes count 0.1 for each pixel moved.
+                case "Mouse X": return Engine.mouseMove.x * 0.1f;
+                case "Mouse Y": return Engine.mouseMove.y * 0.1f;
+                case "Mouse ScrollWheel": return Engine.mouseScroll;
+                default: return 0;
+            }
+        }
+
+        static int Held(KeyCode key, KeyCode other) { return Engine.held.Contains(key) || Engine.held.Contains(other) ? 1 : 0; }
+
+        public static bool GetMouseButton(int button) { return Engine.held.Contains(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key); }
         public static bool GetKeyDown(string name)
         {
