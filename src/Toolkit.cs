@@ -3,8 +3,9 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The measurement toolkit: it keeps the waypoints laid on the field and measures the tapes
-/// between them (USER) and from the last waypoint to each tracked goal (GOAL).
+/// The measurement toolkit: it lays waypoints where the field is clicked, measures the tapes
+/// between them (USER) and from the last waypoint to each tracked goal (GOAL), and shows their
+/// lengths. It is kept across level loads.
 /// </summary>
 public class Toolkit : MonoBehaviour
 {
@@ -19,6 +20,7 @@ public class Toolkit : MonoBehaviour
 	{
 		public TapeType type;
 		public float length;
+		public Vector3 from, to;
 	}
 
 	public List<GameObject> GoalsToTrack = new List<GameObject>();
@@ -28,6 +30,39 @@ public class Toolkit : MonoBehaviour
 	WPMode mode = WPMode.NONE;
 	WPMode prevMode = WPMode.NONE;
 	bool isOn;
+
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
+	/// <summary>
+	/// In MULTIPLE mode a left click lays a waypoint where the mouse's ray meets the terrain layer;
+	/// a click on the toolkit's window lays none.
+	/// </summary>
+	void Update()
+	{
+		ToolKitGUI window = FindObjectOfType<ToolKitGUI>();
+		RaycastHit hit;
+		if (isOn && mode == WPMode.MULTIPLE && Input.GetMouseButtonDown(0) && Camera.main && !(window && window.MouseOver())
+			&& Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, 1 << RVWOTerrainLayerIndex))
+			wayPoints.Add(hit.point);
+	}
+
+	/// <summary>
+	/// Each tape's length, in the field's units, is labelled at its middle.
+	/// </summary>
+	void OnGUI()
+	{
+		if (!Camera.main)
+			return;
+		foreach (Tape tape in Tapes())
+		{
+			Vector3 middle = Camera.main.WorldToScreenPoint((tape.from + tape.to) / 2);
+			if (middle.z > 0)
+				GUI.Label(new Rect(middle.x - 30, Screen.height - middle.y - 10, 60, 20), tape.length.ToString("F2"));
+		}
+	}
 
 	public void TurnONOFF(bool on)
 	{
@@ -97,10 +132,15 @@ public class Toolkit : MonoBehaviour
 		if (!isOn)
 			yield break;
 		for (int i = 1; i < wayPoints.Count; i++)
-			yield return new Tape { type = TapeType.USER, length = Measurements.Distance3D(wayPoints[i - 1], wayPoints[i]) };
+			yield return Measure(TapeType.USER, wayPoints[i - 1], wayPoints[i]);
 		if (wayPoints.Count == 0)
 			yield break;
 		foreach (GameObject goal in GoalsToTrack.Where(g => g != null))
-			yield return new Tape { type = TapeType.GOAL, length = Measurements.Distance3D(wayPoints[wayPoints.Count - 1], goal.transform.position) };
+			yield return Measure(TapeType.GOAL, wayPoints[wayPoints.Count - 1], goal.transform.position);
+	}
+
+	static Tape Measure(TapeType type, Vector3 from, Vector3 to)
+	{
+		return new Tape { type = type, length = Measurements.Distance3D(from, to), from = from, to = to };
 	}
 }

@@ -283,23 +283,43 @@ public class LevelTests : Scene
 
         Click("MULTIPLE WP");
         Assert.Equal(Toolkit.WPMode.MULTIPLE, kit.GetMode());
-        kit.wayPoints.AddRange(new[] { Vector3.zero, new Vector3(0, 0, 1), new Vector3(1, 0, 1) });
-        Assert.Equal(2, kit.getUSERTapeCount());
-        Assert.Equal(new[] { 1f, 1f, (float)Math.Sqrt(5) }, kit.Tapes().Select(t => t.length).ToArray());
+        // A field on the terrain layer under a camera looking down, and a wall beside it.
+        GameObject field = new GameObject("field") { layer = 8 };
+        field.AddComponent<BoxCollider>();
+        field.transform.position = new Vector3(0, -0.05f, 0);
+        field.transform.localScale = new Vector3(10, 0.1f, 10);
+        Child("wall", null, new Vector3(7, 0, 0)).AddComponent<BoxCollider>();
+        Camera view = Child("Main Camera", null, new Vector3(0, 10, 0)).AddComponent<Camera>();
+        view.tag = "MainCamera";
+        view.transform.rotation = Quaternion.Euler(90, 0, 0);
+        foreach (Vector3 at in new[] { new Vector3(0, 0, 1), new Vector3(1, 0, 1), new Vector3(7, 0, 0) })
+        {
+            Engine.MoveMouse(view.WorldToScreenPoint(at));
+            Engine.Press(KeyCode.Mouse0);
+            Engine.Step();
+        }
+        Assert.Equal(2, kit.wayPoints.Count);
+        Assert.True(Vector3.Distance(new Vector3(1, 0, 1), kit.wayPoints[1]) < 0.001f);
+        Assert.Equal(1, kit.getUSERTapeCount());
+        Assert.True(Shows("Label: 1.00"));
+        Assert.True(Shows("Label: 2.24"));
         Click("Clear");
         Assert.Equal(0, kit.getUSERTapeCount());
         Click("MULTIPLE WP");
         Assert.Equal(Toolkit.WPMode.NONE, kit.GetMode());
         Assert.Equal(Toolkit.WPMode.MULTIPLE, kit.GetPrevMode());
+        Click("OFF");
+        Assert.False(GlobalVarsMeasurementToolKit._IsON);
 
-        // The next level keeps the toolkit on and starts its waypoints at the robot.
+        // The next level keeps the toolkit and starts its waypoints at the robot.
         GameObject kept = GameObject.Find("MeasurementToolkit(Clone)");
-        robot.transform.position = new Vector3(2, 0, 0);
+        Application.LoadLevel("IQ_Vacuum");
+        Engine.Step();
+        Assert.False(robot);
+        Robot(new Vector3(2, 0, 0));
         Add<MeasurementToolKitControl>(new GameObject("next level control"));
         Engine.Step(2);
         Assert.Equal(new[] { new Vector3(2, 0, 0) }, kept.GetComponent<Toolkit>().wayPoints);
-        Click("OFF");
-        Assert.False(GlobalVarsMeasurementToolKit._IsON);
     }
 
     [Fact]

@@ -150,8 +150,8 @@ namespace UnityEngine
 
         static void LoadLevel()
         {
-            foreach (GameObject go in scene.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
-            coroutines.Clear(); invokes.Clear();
+            foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(go);
+            coroutines.RemoveAll(c => c.owner.destroyed); invokes.RemoveAll(p => p.owner.destroyed);
             Application.loadedLevel = levelToLoad.Value;
             Application.loadedLevelName = levelNames.ElementAtOrDefault(levelToLoad.Value - 100) ?? string.Empty;
             levelToLoad = null;

@@ -28,6 +28,8 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object o) { if (o) Engine.DestroyNow(o); }
 
+        public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
+
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -79,6 +81,7 @@ namespace UnityEngine
             var go = new GameObject(source.name, false);
             map[source] = go;
             go.tag = source.tag;
+            go.layer = source.layer;
             go.activeSelf = source.activeSelf;
             Transform t = go.transform, s = source.transform;
             map[s] = t;
@@ -111,6 +114,9 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool registered;
         public string tag = "Untagged";
+        public int layer;
+        /// <summary>Kept when a level loads (Object.DontDestroyOnLoad).</summary>
+        internal bool kept;
         public bool activeSelf { get; internal set; }
 
         public GameObject(string name) : this(name, true) { }

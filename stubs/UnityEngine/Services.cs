@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's services and plain components: application, time, input, log,
 // resources, colliders, bodies, joints, renderers and cameras. Colliders and bodies only hold
-// their settings: no physics is simulated. Renderers and cameras draw nothing.
+// their settings: no physics is simulated, and rays only meet box colliders' bounds. Renderers and
+// cameras draw nothing; cameras map between the screen and the world.
 using System;
 using System.IO;
 using System.Linq;
@@ -184,9 +185,84 @@ namespace UnityEngine
         public Color startColor;
     }
 
+    /// <summary>A perspective camera's view geometry, from its pose and field of view; it draws nothing.</summary>
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
+        public float fieldOfView = 60;
+
+        /// <summary>The first enabled camera tagged MainCamera.</summary>
+        public static Camera main
+        {
+            get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
+        }
+
+        /// <summary>Half the view's size at distance 1, across and up.</summary>
+        Vector2 HalfView()
+        {
+            float up = (float)Math.Tan(fieldOfView * Math.PI / 360);
+            return new Vector2(up * Screen.width / Screen.height, up);
+        }
+
+        /// <summary>The ray from the camera through a screen point (pixels, y up from the bottom).</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector2 half = HalfView();
+            Vector3 local = new Vector3((position.x / Screen.width * 2 - 1) * half.x, (position.y / Screen.height * 2 - 1) * half.y, 1);
+            return new Ray(transform.position, transform.rotation * local);
+        }
+
+        /// <summary>The screen point (pixels, y up) of a world point; z is its distance in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector2 half = HalfView();
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            return new Vector3((local.x / local.z / half.x + 1) / 2 * Screen.width, (local.y / local.z / half.y + 1) / 2 * Screen.height, local.z);
+        }
+    }
+
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 origin, direction;
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point;
+    }
+
+    /// <summary>Rays against the box colliders' bounds in the scene; nothing is simulated.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+        {
+            hit = new RaycastHit();
+            float nearest = maxDistance;
+            foreach (BoxCollider box in Object.FindObjectsOfType(typeof(BoxCollider)))
+            {
+                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                // The ray's entry into the box: the latest entry and earliest exit over the three axes.
+                float enter = 0, exit = nearest;
+                for (int axis = 0; axis < 3 && enter <= exit; axis++)
+                {
+                    float from = ray.origin[axis], step = ray.direction[axis];
+                    float lo = box.bounds.min[axis], hi = box.bounds.max[axis];
+                    if (Math.Abs(step) < 1e-9f)
+                    {
+                        if (from < lo || from > hi) enter = float.PositiveInfinity;
+                        continue;
+                    }
+                    float a = (lo - from) / step, b = (hi - from) / step;
+                    enter = Math.Max(enter, Math.Min(a, b));
+                    exit = Math.Min(exit, Math.Max(a, b));
+                }
+                if (enter > exit) continue;
+                nearest = enter;
+                hit.point = ray.origin + ray.direction * enter;
+            }
+            return nearest < maxDistance;
+        }
     }
 
     public class Collider : Component
