@@ -42,10 +42,13 @@ public class Toolkit : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
+		if (!isOn || mode != WPMode.MULTIPLE || !Input.GetMouseButtonDown(0))
+			return;
+		Camera view = Camera.main;
 		ToolKitGUI window = FindObjectOfType<ToolKitGUI>();
 		RaycastHit hit;
-		if (isOn && mode == WPMode.MULTIPLE && Input.GetMouseButtonDown(0) && Camera.main && !(window && window.MouseOver())
-			&& Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, 1 << RVWOTerrainLayerIndex))
+		if (view && !(window && window.MouseOver())
+			&& Physics.Raycast(view.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, 1 << RVWOTerrainLayerIndex))
 			wayPoints.Add(hit.point);
 	}
 
@@ -54,11 +57,12 @@ public class Toolkit : MonoBehaviour
 	/// </summary>
 	void OnGUI()
 	{
-		if (!Camera.main)
+		Camera view = Camera.main;
+		if (!view)
 			return;
 		foreach (Tape tape in Tapes())
 		{
-			Vector3 middle = Camera.main.WorldToScreenPoint((tape.from + tape.to) / 2);
+			Vector3 middle = view.WorldToScreenPoint((tape.from + tape.to) / 2);
 			if (middle.z > 0)
 				GUI.Label(new Rect(middle.x - 30, Screen.height - middle.y - 10, 60, 20), tape.length.ToString("F2"));
 		}
