@@ -20,8 +20,12 @@ namespace UnityEngine
         internal static readonly List<Pending> invokes = new List<Pending>();
         internal static int frame;
         internal static int? levelToLoad;
-        /// <summary>The levels asked for by name, numbered from 100 on in the order first asked for.</summary>
+        /// <summary>The levels asked for by name, numbered from FirstNamedLevel on in the order first asked for.</summary>
         internal static readonly List<string> levelNames = new List<string>();
+        internal const int FirstNamedLevel = 100;
+
+        /// <summary>The name of a level asked for by name, or null.</summary>
+        internal static string LevelName(int index) { return levelNames.ElementAtOrDefault(index - FirstNamedLevel); }
 
         internal static readonly List<string> clicks = new List<string>();
         internal static readonly Dictionary<int, string> typed = new Dictionary<int, string>();
@@ -153,7 +157,7 @@ namespace UnityEngine
             foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(go);
             coroutines.RemoveAll(c => c.owner.destroyed); invokes.RemoveAll(p => p.owner.destroyed);
             Application.loadedLevel = levelToLoad.Value;
-            Application.loadedLevelName = levelNames.ElementAtOrDefault(levelToLoad.Value - 100) ?? string.Empty;
+            Application.loadedLevelName = LevelName(levelToLoad.Value) ?? string.Empty;
             levelToLoad = null;
             Time.levelStart = Time.time;
         }

@@ -15,11 +15,11 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; }
 
         /// <summary>Asks for the level; the scene is cleared and the level recorded at the end of the frame.</summary>
-        public static void LoadLevel(int index) { Engine.levelToLoad = index; Engine.LevelRequested = Engine.levelNames.ElementAtOrDefault(index - 100) ?? index.ToString(); }
+        public static void LoadLevel(int index) { Engine.levelToLoad = index; Engine.LevelRequested = Engine.LevelName(index) ?? index.ToString(); }
         public static void LoadLevel(string name)
         {
             if (!Engine.levelNames.Contains(name)) Engine.levelNames.Add(name);
-            LoadLevel(100 + Engine.levelNames.IndexOf(name));
+            LoadLevel(Engine.FirstNamedLevel + Engine.levelNames.IndexOf(name));
         }
         public static void OpenURL(string url) { Engine.OpenedURL = url; }
         public static void Quit() { Engine.Quit(); }
@@ -242,12 +242,13 @@ namespace UnityEngine
             foreach (BoxCollider box in Object.FindObjectsOfType(typeof(BoxCollider)))
             {
                 if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                Bounds bounds = box.bounds;
                 // The ray's entry into the box: the latest entry and earliest exit over the three axes.
                 float enter = 0, exit = nearest;
                 for (int axis = 0; axis < 3 && enter <= exit; axis++)
                 {
                     float from = ray.origin[axis], step = ray.direction[axis];
-                    float lo = box.bounds.min[axis], hi = box.bounds.max[axis];
+                    float lo = bounds.min[axis], hi = bounds.max[axis];
                     if (Math.Abs(step) < 1e-9f)
                     {
                         if (from < lo || from > hi) enter = float.PositiveInfinity;
