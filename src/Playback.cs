@@ -42,8 +42,8 @@ public class Playback : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// StartCoroutine runs this body up to its first yield at once, so isPlayback is already true
-	/// when StartRecording returns.
+	/// StartCoroutine runs this body up to its first yield at once, so when StartRecording returns
+	/// isPlayback is still true only if playback goes on.
 	/// </summary>
 	IEnumerator PlayRecording()
 	{
@@ -89,13 +89,15 @@ public class Playback : MonoBehaviour {
 		if (!isPlayback) {
 			// Started by name so that StopRecording can stop it by the same name.
 			StartCoroutine("PlayRecording");
-			playback = true;
+			playback = isPlayback;
 		}
 	}
 	
 	public void StopRecording() {
 		if (isPlayback) {
 			StopCoroutine("PlayRecording");
+			// A stopped coroutine does not run its finally block.
+			isPlayback = false;
 			playback = false;	
 		}
 	}

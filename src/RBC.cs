@@ -47,9 +47,8 @@ public class RBC : MonoBehaviour {
 			// before each.
 			inputStringforDebugging += " " + args[i];
 			
-			// ToLower uses the current culture, so keywords holding an "i" can fail to match under
-			// cultures that lower-case "I" differently.
-			switch(args[i].ToLower())
+			// Lowered without the current culture, so an "I" matches under every culture.
+			switch(args[i].ToLowerInvariant())
 			{
 			//platforms
 			case "-vex":
@@ -696,9 +695,9 @@ public class RBC : MonoBehaviour {
 			{
 				Debug.LogWarning("Could not find robot named " + robot);
 				
-				// This fallback is decided by BinderData.PlatformType, not by a platform set from
-				// the arguments above.
-				if(BinderData.PlatformType == TPlatformType.NXT || BinderData.PlatformType == TPlatformType.EV3 )
+				// This fallback is decided by the current platform, which the arguments above may
+				// have set.
+				if(PlatformInfo.current.id == TPlatformType.NXT || PlatformInfo.current.id == TPlatformType.NXT_ONLY || PlatformInfo.current.id == TPlatformType.EV3 )
 				{
 					RobotInfo.current = RobotInfo.List.Lookup("EV3");
 				}
@@ -711,7 +710,7 @@ public class RBC : MonoBehaviour {
 		else
 		{
 			//no robot
-			if(BinderData.PlatformType == TPlatformType.NXT || BinderData.PlatformType == TPlatformType.EV3 )
+			if(PlatformInfo.current.id == TPlatformType.NXT || PlatformInfo.current.id == TPlatformType.NXT_ONLY || PlatformInfo.current.id == TPlatformType.EV3 )
 			{
 				RobotInfo.current = RobotInfo.List.Lookup("EV3");
 			}

@@ -77,7 +77,7 @@ public class Recorder : MonoBehaviour {
 	        CancelInvoke("AddEntry");
 	        // Save out to file
 	        try {
-	            using (FileStream fs = File.OpenWrite(filename))
+	            using (FileStream fs = File.Create(filename))
 	                serializer.Serialize(fs, recording);
 	        } catch (Exception ex) {
 	          // A failed save is logged, and the recording is still discarded below.

@@ -36,11 +36,12 @@ public class LaunchTests : Scene
     [Fact]
     public void LauncherFallsBackAndWarns()
     {
-        // An unknown robot falls back to the emulator platform's default robot; the emulator's
-        // platform wins over the words.
+        // An unknown robot falls back to the platform's default robot; the emulator's platform
+        // wins over the words, which choose it otherwise.
         Assert.Equal("EV3|EV3|lego|-|-|-", Launch("EV3", "vexiq mammalbotx"));
         Assert.Equal("VEXIQ|Clawbot IQ|vex|PROGRAM FLOW/Move Loop|-|IQ_MoveLoop", Launch("VEX_IQ", "iqmoveloop sp9"));
-        Assert.Equal("EV3|Clawbot IQ|lego|-|-|-", Launch("Unknown", "ev3 iqtunrright"));
+        Assert.Equal("EV3|EV3|lego|-|-|-", Launch("Unknown", "ev3 iqtunrright"));
+        Assert.Equal("NXT|EV3|lego|-|-|-", Launch("Unknown", "nxt"));
     }
 
     [Fact]

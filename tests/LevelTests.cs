@@ -327,6 +327,8 @@ public class LevelTests : Scene
     {
         Level();
         string file = Path.GetTempFileName();
+        // Saving over a longer file leaves none of its bytes behind.
+        File.WriteAllBytes(file, new byte[100000]);
         GameObjectSerializer serializer = robot.AddComponent<RobotSerializer>();
         Recorder recorder = Add<Recorder>(new GameObject("recorder"));
         recorder.filename = file;
@@ -341,6 +343,7 @@ public class LevelTests : Scene
         }
         recorder.record = false;
         Engine.Step();
+        Assert.True(new FileInfo(file).Length < 100000);
 
         Engine.Reset();
         GameObject puppet = new GameObject("Robot");
@@ -354,6 +357,22 @@ public class LevelTests : Scene
         Engine.Run(2);
         Assert.False(playback.playback);
         Assert.Equal(5, puppet.transform.position.x, 1);
+
+        // Stopped half-way through, playback can start again.
+        playback.playback = true;
+        Engine.Run(0.25f);
+        playback.playback = false;
+        Engine.Step();
+        playback.playback = true;
+        Engine.Run(2);
+        Assert.False(playback.playback);
+        Assert.Equal(5, puppet.transform.position.x, 1);
+
+        // A recording that can't be read ends playback, which is not tried again.
+        playback.filename = file + ".missing";
+        playback.playback = true;
+        Engine.Step();
+        Assert.False(playback.playback);
         File.Delete(file);
     }
 

@@ -274,7 +274,15 @@ namespace UnityEngine
             while (c.steps.Count > 0 && !c.done)
             {
                 IEnumerator top = c.steps.Peek();
-                if (!top.MoveNext()) { c.steps.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    // As the engine does, a coroutine's exception is logged and ends that coroutine.
+                    Debug.LogException(e);
+                    break;
+                }
+                if (!more) { c.steps.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator) { c.steps.Push((IEnumerator)y); continue; }
                 c.resumeFrame = frame + 1;
