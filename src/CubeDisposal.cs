@@ -109,13 +109,14 @@ public class CubeDisposal : MonoBehaviour
 				}
 			}
 		
-			if(once)
+			// Once judged, the run is not judged again, though the timer keeps running.
+			if(once && !award)
 			{	
-				// Going 0.4 over targetTime fails; this check is not guarded by award and repeats
-				// every frame.
+				// Going 0.4 over targetTime fails.
 				if (gameTimer >= targetTime + 0.4f){
 					score = 0;
 					((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not end your program in time");
+					award = true;
 				}
 				if(BinderData.EmulatorState == TEmulatorState.STOPPED)
 				{
@@ -124,6 +125,7 @@ public class CubeDisposal : MonoBehaviour
 					if (gameTimer < targetTime - 0.4){
 						score = 0;
 						((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not run your program long enough");
+						award = true;
 					}
 					else if(!award)
 					{	

@@ -79,19 +79,21 @@ public class CubeDisposal2 : MonoBehaviour
 				}
 			}
 		
-			if(once)
+			if(once && !award)
 			{	
 				// The 0.4 margins work as in CubeDisposal: over target plus 0.4 fails, a stop
-				// before target minus 0.4 fails.
+				// before target minus 0.4 fails, and the run is judged once.
 				if (gameTimer >= targetTime + 0.4f){
 					score = 0;
 					((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not end your program in time");
+					award = true;
 				}
 				if(BinderData.EmulatorState == TEmulatorState.STOPPED)
 				{
 					if (gameTimer < targetTime - 0.4){
 						score = 0;
 						((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not run your program long enough");
+						award = true;
 					}
 					else if(!award)
 					{	
@@ -149,10 +151,12 @@ public class CubeDisposal2 : MonoBehaviour
 		}
 	}
 	
+	// Seeded from the clock once, so shuffles within one clock tick still differ.
+	static System.Random rnd = new System.Random();
+
 	static private void ShuffleArray<T>(List<T> array) 
     {
-        // Fisher-Yates shuffle; a new System.Random per call is seeded from the clock.
-        System.Random rnd = new System.Random();
+        // Fisher-Yates shuffle.
  
         for (int n = array.Count -1; n > 0; --n) 
         {	       

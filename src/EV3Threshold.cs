@@ -12,6 +12,7 @@ public class EV3Threshold : RobotCollisionBehaviour
 	internal BinderData.Variable value;
 	private bool inside;
 	private bool check;
+	private bool once;
 	public bool lastPoint;
 	int varNum=0;
 	int index = 1;
@@ -54,11 +55,12 @@ public class EV3Threshold : RobotCollisionBehaviour
 				// Turning this point off passes the check to nextPoint.
 				transform.active = false;
 			}
-			// Only the last point fails a run that stops inside it with no colour match.
+			// Only the last point fails a run that stops inside it with no colour match, once.
 			if(lastPoint && inside && BinderData.EmulatorState == TEmulatorState.STOPPED)
 			{
-				if(!check)
+				if(!check && !once)
 				{
+					once = true;
 					((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not set the LED to the correct color");
 				}
 			}

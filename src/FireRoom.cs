@@ -114,9 +114,8 @@ public class FireRoom : RobotCollisionBehaviour
             cm.RobotLoaded += OnRobotLoad;
         }
 
-        // Seeds from whole seconds since start. In Awake this is usually 0, so the same seed
-        // repeats between runs.
-        Random.seed = (int)Time.time;
+        // Seeds from the clock, so each run draws other waits.
+        Random.seed = System.Environment.TickCount;
         waitTime = new Timer();
         lagTime = new Timer();
         // Zero means no wait has been drawn yet. OnTriggerEnter uses this to draw a new one, and

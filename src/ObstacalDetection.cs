@@ -59,8 +59,8 @@ public class ObstacalDetection : RobotCollisionBehaviour
             cm.RobotLoaded += OnRobotLoad;
         }
 
-        // Whole seconds since start, usually 0 in Awake, so the same seed repeats between runs.
-        Random.seed = (int)Time.time;
+        // Seeded from the clock, so each run draws other waits.
+        Random.seed = System.Environment.TickCount;
         waitTime = new Timer();
         lagTime = new Timer();
         targetWaitTime = 0;

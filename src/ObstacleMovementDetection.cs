@@ -14,6 +14,8 @@ public class ObstacleMovementDetection : RobotCollisionBehaviour
     
     public float tolerance = 0.1f;    
     
+    bool once;
+    
 
     void Awake()
     {
@@ -30,9 +32,11 @@ public class ObstacleMovementDetection : RobotCollisionBehaviour
         deltaY = Math.Abs(gameObject.transform.position.y / tolerance);
         deltaZ = Math.Abs(gameObject.transform.position.z / tolerance);
 
-        // Only X and Z are compared, so vertical movement alone never fails the challenge.
-        if (originalX != deltaX || originalZ != deltaZ)
+        // Only X and Z are compared, so vertical movement alone never fails the challenge; a
+        // move of up to tolerance is let through, and the failure is reported once.
+        if (!once && (Math.Abs(originalX - deltaX) > 1 || Math.Abs(originalZ - deltaZ) > 1))
         {
+            once = true;
             FindObjectOfType<ChallengeManager>().FailedChallenge("You hit an Obstacle!");
         }
     }

@@ -41,8 +41,8 @@ public class SentrySimulationL2 : RobotCollisionBehaviour
             cm.RobotLoaded += OnRobotLoad;
         }
 
-        // Seeds Unity's random generator from the level time at Awake.
-        Random.seed = (int)Time.time;
+        // Seeds Unity's random generator from the clock at Awake.
+        Random.seed = System.Environment.TickCount;
 
         waitTime = new Timer();
         lagTime = new Timer();

@@ -15,6 +15,7 @@ public class SquareLapEV3LED : RobotCollisionBehaviour {
 
 	bool inside=false;
 	bool check=false;
+	bool once=false;
 	public bool lastPoint;
 
 	int varNum = 0;
@@ -54,8 +55,9 @@ public class SquareLapEV3LED : RobotCollisionBehaviour {
 			}
 		}
 		// On the last point, a run that ends with the robot still inside and no match counts as a
-		// failure.
-		if (lastPoint && inside && BinderData.EmulatorState == TEmulatorState.Finished && !check) {
+		// failure, reported once.
+		if (lastPoint && inside && BinderData.EmulatorState == TEmulatorState.Finished && !check && !once) {
+			once = true;
 			((ChallengeManager)FindObjectOfType (typeof(ChallengeManager))).FailedChallenge ("You did not set the LED to the correct color");
 		}
 	}

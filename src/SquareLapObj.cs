@@ -34,9 +34,8 @@ public class SquareLapObj : RobotCollisionBehaviour
 			_challengeManage.RobotLoaded += OnRobotLoad;
 		}
 		
-		// Seeds from the time in whole seconds, so loads within the same second repeat the
-		// sequence.
-		Random.seed = (int)Time.time;
+		// Seeds from the clock, so each load draws another sequence.
+		Random.seed = System.Environment.TickCount;
 		
 		waitTime = new Timer ();
 		lagTime = new Timer ();

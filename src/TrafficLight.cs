@@ -32,7 +32,7 @@ public class TrafficLight : RobotCollisionBehaviour
             cm.RobotLoaded += OnRobotLoad;
         }
 
-        Random.seed = (int)Time.time;
+        Random.seed = System.Environment.TickCount;
 
         waitTime = new Timer();
         lagTime = new Timer();

@@ -40,9 +40,8 @@ public class TrafficLightEV3 : RobotCollisionBehaviour
         {
             challengemanager.RobotLoaded += this.OnRobotLoad;
         }
-        // Seeds from the game time at wake, which is usually near 0, so wait times tend to repeat
-        // from run to run.
-        Random.seed = (int)Time.time;
+        // Seeds from the clock, so wait times differ from run to run.
+        Random.seed = System.Environment.TickCount;
         waitTime = new Timer();
         lagTime = new Timer();
         targetWaitTime = 0;

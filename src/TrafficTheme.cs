@@ -48,7 +48,7 @@ public class TrafficTheme : RobotCollisionBehaviour
         {
             challengemanager.RobotLoaded += this.OnRobotLoad;
         }
-        Random.seed = (int)Time.time;
+        Random.seed = System.Environment.TickCount;
         waitTime = new Timer();
         lagTime = new Timer();
         targetWaitTime = 0;

@@ -27,6 +27,8 @@ public class WaitForButtonLEDCheck : MonoBehaviour
 
     private bool waited;
 
+    private bool failed;
+
     private void Awake()
     {
         this.colorPassOne = false;
@@ -39,7 +41,8 @@ public class WaitForButtonLEDCheck : MonoBehaviour
     private void Update()
     {
 
-        if (this.colorPassOne && this.colorPassTwo) 
+        // Nothing is checked once both colours passed or a failure was reported.
+        if (this.colorPassOne && this.colorPassTwo || this.failed) 
         {    
         }
         else
@@ -56,6 +59,7 @@ public class WaitForButtonLEDCheck : MonoBehaviour
             else if (!this.colorPassOne)
             {
                 ((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not set the LED to red.");
+                this.failed = true;
             }
             else 
             {
@@ -65,6 +69,7 @@ public class WaitForButtonLEDCheck : MonoBehaviour
                 if (this.waited && !this.colorPassTwo)
                 {
                     ((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not set the LED to green.");
+                    this.failed = true;
                 }                
             }
         }

@@ -153,10 +153,15 @@ public class JudgeTests : Scene
         GameObject block = Prop("block");
         Add<ObstacleMovementDetection>(block);
         Engine.Step();
+        block.transform.position = new Vector3(0.001f, 0, 0);
+        Engine.Step();
         Assert.Null(Verdict(cm));
         block.transform.position = new Vector3(0.5f, 0, 0);
         Engine.Step();
         Assert.Equal("failed: You hit an Obstacle!", Verdict(cm));
+        // Reported once: the failure popup closes.
+        Click("continueButtonFailedStyle");
+        Assert.False((bool)Get(cm, "showFailedPopup"));
 
         Level();
         FakeEndZone fake = Add<FakeEndZone>(new GameObject("fake"));
@@ -364,6 +369,7 @@ public class JudgeTests : Scene
         disposal.minScoreToPass = 10;
         disposal.timerActive = true;
         disposal.targetTime = 2;
+        disposal.showGui = disposal.guiScore = true;
         blocks.SetActive(true);
         Engine.Step();
         Enter(goalObject.GetComponent<ColorGoal>(), Prop("cube_redIQ"));
@@ -374,6 +380,30 @@ public class JudgeTests : Scene
         Emulator(TEmulatorState.esStopped);
         Engine.Step();
         Assert.Equal("completed", Verdict(cm));
+        // The timer runs on, but the judged run keeps its score.
+        Engine.Run(1);
+        Assert.True(Shows("Label: Score : 10"));
+
+        Level();
+        goalObject = new GameObject("red goal");
+        goalObject.SetActive(false);
+        goalObject.AddComponent<ColorGoal>().red = true;
+        goalObject.SetActive(true);
+        GameObject groups = new GameObject("groups");
+        groups.SetActive(false);
+        CubeDisposal2 grouped = Add<CubeDisposal2>(groups);
+        grouped.goals = new List<Transform> { goalObject.transform };
+        grouped.timerActive = true;
+        grouped.targetTime = 2;
+        groups.SetActive(true);
+        Engine.Step();
+        Enter(goalObject.GetComponent<ColorGoal>(), Prop("cube_redIQ"));
+        Emulator(TEmulatorState.esRunning);
+        robot.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 1);
+        Engine.Run(2);
+        Emulator(TEmulatorState.esStopped);
+        Engine.Run(1);
+        Assert.Equal("failed: You did not score enough points!", Verdict(cm));
     }
 
     [Fact]

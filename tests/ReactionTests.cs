@@ -100,7 +100,7 @@ public class ReactionTests : Scene
     }
 
     [Fact]
-    public void TrafficLightFailsARobotThatWaitsAfterGreen()
+    public void WaitingJudgesFailARobotThatStaysStillAfterTheChange()
     {
         Level();
         GameObject light = new GameObject("traffic light");
@@ -112,6 +112,7 @@ public class ReactionTests : Scene
         block.AddComponent<MeshFilter>();
         block.AddComponent<DestroyOnContact>();
         trafficLight.greenMesh = new Mesh { name = "green" };
+        trafficLight.minWaitTime = 7;
         zone.SetActive(true);
         Engine.Step();
         Assert.False(block.GetComponent<DestroyOnContact>().enabled);
@@ -122,6 +123,39 @@ public class ReactionTests : Scene
         Assert.Null(Verdict(cm));
         Engine.Run(2.1f);
         Assert.Equal("failed: You waited too long after the light changed to green!", Verdict(cm));
+
+        // The other lights, the sentry and the obstacle fail a robot that stays still after the change.
+        string Linger<T>(System.Action<T> setUp) where T : RobotCollisionBehaviour
+        {
+            Level();
+            T judge = Inactive<T>("zone", new GameObject("holder").transform);
+            setUp(judge);
+            judge.gameObject.SetActive(true);
+            Engine.Step();
+            Enter(judge, robot);
+            Engine.Run(9.2f);
+            return Verdict(cm);
+        }
+        Assert.Equal("failed: You waited too long after the light changed to green!", Linger<TrafficLightEV3>(ev3 =>
+        {
+            ev3.redCrate = Child("red", null).transform;
+            ev3.greenCrate = Child("green", null).transform;
+        }));
+        Assert.Equal("failed: You waited too long after the light changed to green!", Linger<TrafficTheme>(theme =>
+        {
+            theme.gameObject.AddComponent<BoxCollider>();
+            theme.redLigt = Child("red", null).transform;
+            theme.greenLight = Child("green", null).transform;
+        }));
+        GameObject end = null;
+        Assert.Equal("failed: You waited too long after the block was removed", Linger<SentrySimulationL2>(sentry =>
+        {
+            sentry.positions = new List<Transform> { Child("a", null).transform, Child("b", null).transform };
+            sentry.endZone = end = new GameObject("end");
+            end.SetActive(false);
+        }));
+        Assert.False(end.activeSelf);
+        Assert.Equal("failed: You waited too long!", Linger<ObstacalDetection>(detection => detection.obstacle = new GameObject("obstacle")));
         TrafficLightObstacle.cleared = false;
     }
 
