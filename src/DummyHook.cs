@@ -34,7 +34,7 @@ public class DummyHook : MonoBehaviour
     }
 	
     void OnTriggerEnter(Collider c){
-    	if(armFound && c.name == armChild.name)
+    	if(armFound && armChild != null && c.name == armChild.name)
     	{
     		// Removing the dummy's rigidbody before parenting lets it follow the arm instead of
     		// being moved by physics.

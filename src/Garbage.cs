@@ -19,9 +19,8 @@ public class Garbage : MonoBehaviour
         {
             g.active = false;
         }
-        // The int overload returns 0 or 1, so only the first two list entries are ever chosen. The
-        // list needs at least two.
-        int randomIndex = Random.Range(0, 2);
+        // The int overload leaves out its upper bound, so any entry may be chosen.
+        int randomIndex = Random.Range(0, garbage.Count);
         garbage[randomIndex].active = true;
     }
 	#endregion

@@ -29,7 +29,8 @@ public class Horseshoe : MonoBehaviour {
 	
 	void OnRobotLoad(Transform robot)
 	{		
-		// Find returns null if the robot has no child of this name, and Update then throws.
+		// Find returns null if the robot has no child of this name, and Update then leaves this
+		// object where it is.
 		FrontOfBot = robot.Find("ap_frontofrobot");		
 	}
 
@@ -37,6 +38,8 @@ public class Horseshoe : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
+		if(FrontOfBot == null)
+			return;
 		transform.position = FrontOfBot.position+ OffSet;		
 		// The 180 degree turn about Y makes the object face back toward the robot.
 		transform.rotation = FrontOfBot.rotation * Quaternion.Euler(0,180,0);       	

@@ -56,6 +56,9 @@ public class ItemHolder : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        // Nothing to follow before the robot's "ItemHolder" point is found.
+        if (FrontOfBot == null)
+            return;
         this.penX = FrontOfBot.transform.position.x;
         this.penZ = FrontOfBot.transform.position.z;
         this.penY = FrontOfBot.transform.position.y;

@@ -37,6 +37,9 @@ public class LEDCurrentColor : MonoBehaviour
         if (cm != null)
         {
             cm.RobotLoaded += OnRobotLoad;
+            // In case the robot was loaded before.
+            if (cm.currentRobot)
+                OnRobotLoad(cm.currentRobot.transform);
         }
     }
 
@@ -49,7 +52,9 @@ public class LEDCurrentColor : MonoBehaviour
 
     void Update()
     {
-        // Throws until OnRobotLoad has found the RGB_LED.
+        // Nothing to read until OnRobotLoad has found the RGB_LED.
+        if (touchLED == null)
+            return;
         incomingColor = touchLED.ledRenderer.material.color.ToString();
         if (colorValue.ContainsKey(incomingColor))
         {

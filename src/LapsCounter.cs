@@ -43,11 +43,11 @@ public class LapsCounter : MonoBehaviour
 
         this.lapsCount = 0;
         this.nextLine = 0;
-        // Expects at least two lines. Only the upcoming line after index 0 is made visible at
-        // start.
-        if (this.Lines[this.nextLine + 1].renderer)
+        // Only the upcoming line after index 0 is made visible at start, wrapping as LineCrossed
+        // does.
+        if (this.Lines[(this.nextLine + 1) % this.Lines.Count].renderer)
         {
-            this.Lines[this.nextLine + 1].renderer.enabled = true;
+            this.Lines[(this.nextLine + 1) % this.Lines.Count].renderer.enabled = true;
         }
     }
     

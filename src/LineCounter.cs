@@ -20,11 +20,11 @@ public class LineCounter : RobotCollisionBehaviour
 
     private void OnTriggerExit(Collider c)
     {
-        // The result is dropped; the call keeps the base class's exit tracking up to date.
-        this.CollisionExitIsEndRobot(c);
+        // The call also keeps the base class's exit tracking up to date.
+        bool robotLeft = this.CollisionExitIsEndRobot(c);
         
-        // Any exiting collider disables the line, not only the robot.
-        if (this.destroyAfterTrigger)
+        // Only the robot leaving disables the line.
+        if (this.destroyAfterTrigger && robotLeft)
         {
             this.gameObject.active = false;
         }

@@ -94,6 +94,8 @@ public class LoopSensorControl : MonoBehaviour
             box.SetActive(true);
             // Places the box 0.36 units behind the robot on z, keeping the box's own height.
             box.transform.position = robot.position + new Vector3(0, box.transform.position.y - robot.position.y, -0.36f);
+            // Taken off first, so the handler stays subscribed once.
+            GetComponent<LapsCounter>().UpdatedLapsCount -= HandleLineCount;
             GetComponent<LapsCounter>().UpdatedLapsCount += HandleLineCount;
         }
         if (!award)

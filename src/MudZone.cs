@@ -45,6 +45,8 @@ public class MudZone : MonoBehaviour
 		
 		if((distance<=1)&&(!lerpAction))
 		{
+			// Set as the sink starts, so the robot sinks once.
+			lerpAction = true;
 			StartCoroutine(LerpZone(currentRobot,mudSpot,speed));
 		}
 		
@@ -68,7 +70,6 @@ public class MudZone : MonoBehaviour
 		
 		currentRobot.rigidbody.isKinematic = false;
 		currentRobot.position = Vector3.Lerp(source.position, transform.position, Time.deltaTime);
-		// Set only after the coroutine ends, so Update can start more coroutines during the sink.
 		lerpAction = true;
     }
 }

@@ -24,7 +24,8 @@ public class RandomTransformActivation : MonoBehaviour {
 
 			Debug.Log(y + "   " + x);
 			objsToActivate[y].active = true;
-			if(x == amountToActivate) {
+			// The last pick needs no swap.
+			if(i == amountToActivate) {
 				break;
 			}
 			Transform temp = objsToActivate[x];

@@ -11,12 +11,11 @@ public class RoboMowerI : MonoBehaviour
 
     void Start()
     {
-        // Duplicate lines are subscribed once, but the count below uses the full list, so a
-        // duplicate keeps the total from reaching zero.
+        // Duplicate lines are subscribed once, and counted once.
         foreach (GameObject l in Lines.Distinct())
         {
             l.GetComponent<SectionCounter>().SectorCrossed += SectorCrossed;
-            temp = Lines.Count;
+            temp = Lines.Distinct().Count();
         }
     }
 

@@ -33,6 +33,9 @@ public class RoboWriter : MonoBehaviour {
 
 	void Update () 
 	{
+		// Nothing to follow before a robot with the arm attachment is loaded.
+		if(FrontOfBot == null)
+			return;
 		// Rotating the offset keeps it fixed relative to the arm as the robot turns.
 		transform.position = FrontOfBot.position + FrontOfBot.rotation*OffSet;
 		transform.rotation = VectorHelper.AlignedComponent(FrontOfBot.rotation, Vector3.up) * Quaternion.Euler(0,180,0);       	

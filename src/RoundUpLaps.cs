@@ -38,10 +38,9 @@ public class RoundUpLaps : MonoBehaviour
 		lapsCount = 0;
 		nextLine = 0;
 		lineCount = 0;
-		// Shows the line after the first as the next target; this needs at least two entries in
-		// Lines.
-		if (Lines [nextLine + 1].renderer) {
-			Lines [nextLine + 1].renderer.enabled = true;
+		// Shows the line after the first as the next target, wrapping as LineCrossed does.
+		if (Lines [(nextLine + 1) % Lines.Count].renderer) {
+			Lines [(nextLine + 1) % Lines.Count].renderer.enabled = true;
 		}
 	}
 	

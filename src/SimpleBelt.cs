@@ -24,7 +24,7 @@ public class SimpleBelt : RobotCollisionBehaviour  {
 
 	void OnTriggerEnter(Collider c) {
 		// The robot is only carried when a wheel touches the belt. Any other collider adds its
-		// root body.
+		// root body, if the root has one.
 		if(CollisionEnterIsRobot(c)) {
 			if(c.transform.name.Contains("wheel") || c.transform.name.Contains("Wheel")) {
 				if(!objToMove.Contains(c.transform.root.rigidbody)) {
@@ -32,7 +32,7 @@ public class SimpleBelt : RobotCollisionBehaviour  {
 				}
 			}
 		} else {
-			if(!objToMove.Contains(c.transform.root.rigidbody)) {
+			if(c.transform.root.rigidbody != null && !objToMove.Contains(c.transform.root.rigidbody)) {
 				objToMove.Add(c.transform.root.rigidbody);
 			}
 		}
@@ -60,7 +60,7 @@ public class SimpleBelt : RobotCollisionBehaviour  {
 
 		if(objToMove.Count > 0) {
 			foreach(Rigidbody rb in objToMove) {
-				// Freezing rotation and zeroing pitch and roll keep bodies upright. The Slerp then
+				// Freezing rotation and zeroing pitch and roll keep bodies upright. The Lerp then
 				// pulls them toward the belt's centre line, at the belt's height.
 				rb.constraints = RigidbodyConstraints.FreezeRotation;
 				rb.transform.eulerAngles = new Vector3(0f, rb.transform.eulerAngles.y, 0f);
@@ -75,7 +75,7 @@ public class SimpleBelt : RobotCollisionBehaviour  {
 				float magnitude = Vector3.Dot(distance, transform.right);
 				Vector3 projection = transform.position + (magnitude * transform.right);
 				projection.y = transform.position.y;
-				rb.transform.position = Vector3.Slerp(rb.transform.position, projection, angle);
+				rb.transform.position = Vector3.Lerp(rb.transform.position, projection, angle);
 			}
 		}
 

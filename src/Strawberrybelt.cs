@@ -41,7 +41,8 @@ public class Strawberrybelt : RobotCollisionBehaviour
                 }
             }
         }
-        else if (!this.objToMove.Contains(c.transform.root.rigidbody))
+        // Any other collider adds its root body, if the root has one.
+        else if (c.transform.root.rigidbody != null && !this.objToMove.Contains(c.transform.root.rigidbody))
         {
             this.objToMove.Add(c.transform.root.rigidbody);
         }
@@ -100,7 +101,7 @@ public class Strawberrybelt : RobotCollisionBehaviour
                 Vector3 target = this.transform.position + sign*this.transform.right;
 
                 target.y = this.transform.position.y;
-                obj.transform.position = Vector3.Slerp(obj.transform.position, target, str);
+                obj.transform.position = Vector3.Lerp(obj.transform.position, target, str);
             }
         }
         else if (BinderData.EmulatorState == TEmulatorState.Running)

@@ -12,11 +12,10 @@ public class Vacuum : MonoBehaviour
 	
 	void Start ()
 	{
-		// Each listed wall is subscribed once; the count is the full list length, including
-		// duplicates.
+		// Each listed wall is subscribed once, and counted once.
 		foreach (var wall in Walls.Distinct ()) {
 			wall.GetComponent<WallCounter> ().wallTouched += WallTouched;
-			wallsToGo = Walls.Count;
+			wallsToGo = Walls.Distinct ().Count ();
 		}
 	}
 	

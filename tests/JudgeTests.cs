@@ -301,7 +301,7 @@ public class JudgeTests : Scene
             Add<WallCounter>(w);
         }
         Vacuum vacuum = Add<Vacuum>(new GameObject("vacuum"));
-        vacuum.Walls = walls.ToList();
+        vacuum.Walls = walls.Concat(walls.Take(1)).ToList();
         vacuum.achievement = "vacuum";
         Engine.Step();
         Enter(walls[0].GetComponent<WallCounter>(), robot);
@@ -309,6 +309,20 @@ public class JudgeTests : Scene
         Assert.Null(Verdict(cm));
         Assert.False(walls[0].GetComponent<MeshRenderer>().enabled);
         Enter(walls[1].GetComponent<WallCounter>(), robot);
+        Engine.Step();
+        Assert.Equal("completed", Verdict(cm));
+
+        Level();
+        GameObject[] sections = { Prop("section 1"), Prop("section 2") };
+        foreach (GameObject s in sections)
+        {
+            s.AddComponent<MeshRenderer>();
+            s.AddComponent<SectionCounter>();
+        }
+        RoboMowerI mower = Add<RoboMowerI>(new GameObject("mower"));
+        mower.Lines = sections.Concat(sections.Take(1)).ToList();
+        Engine.Step();
+        foreach (GameObject s in sections) Enter(s.GetComponent<SectionCounter>(), robot);
         Engine.Step();
         Assert.Equal("completed", Verdict(cm));
 

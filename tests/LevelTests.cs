@@ -86,6 +86,14 @@ public class LevelTests : Scene
             shown.Add(all.First(t => t.gameObject.activeSelf).name);
         }
         Assert.Equal(new[] { "a", "b", "c" }, shown.OrderBy(n => n));
+
+        // Asking for every candidate shows every one.
+        GameObject every = Inactive("every");
+        RandomTransformActivation allShown = every.AddComponent<RandomTransformActivation>();
+        allShown.objsToActivate = new[] { Child("a", null).transform, Child("b", null).transform, Child("c", null).transform };
+        allShown.amountToActivate = 3;
+        every.SetActive(true);
+        Assert.All(allShown.objsToActivate, t => Assert.True(t.gameObject.activeSelf));
     }
 
     [Fact]
@@ -115,12 +123,34 @@ public class LevelTests : Scene
         GameObject crate = new GameObject("crate");
         crate.AddComponent<Rigidbody>();
         crate.AddComponent<BoxCollider>();
+        // A collider without a body is not carried, and the crate still is.
+        GameObject sign = new GameObject("sign");
+        sign.AddComponent<BoxCollider>();
         Engine.Step();
+        Enter(simple, sign);
         Enter(simple, crate);
         Engine.Step();
         Assert.Equal(new Vector3(-0.5f, 0, 0), crate.GetComponent<Rigidbody>().velocity);
         Assert.Equal(RigidbodyConstraints.FreezeRotation, crate.GetComponent<Rigidbody>().constraints);
         Assert.True(belt.GetComponent<Renderer>().materials[1].mainTextureOffset.y > 0);
+
+        Exit(simple, crate);
+        crate.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        belt = new GameObject("strawberry belt");
+        belt.AddComponent<MeshRenderer>().materials = new[] { new Material(), new Material() };
+        Strawberrybelt strawberry = Add<Strawberrybelt>(belt);
+        Engine.Step();
+        Enter(strawberry, sign);
+        Enter(strawberry, crate);
+        Emulator(TEmulatorState.esRunning);
+        Engine.Step(2);
+        Assert.Equal(new Vector3(-0.5f, 0, 0), crate.GetComponent<Rigidbody>().velocity);
+
+        // Without the robot's part to follow, the holders stay put.
+        Level();
+        Add<Horseshoe>(new GameObject("horseshoe"));
+        Add<RoboWriter>(new GameObject("writer"));
+        Assert.DoesNotContain("Exception", Log(2));
 
         Level();
         GameObject attachment = Child("v_armAttachment01", robot.transform, new Vector3(0, 0.1f, 0.2f));
@@ -141,9 +171,11 @@ public class LevelTests : Scene
         Level();
         GameObject mud = new GameObject("mud");
         mud.transform.position = new Vector3(0, -0.5f, 0.05f);
-        Add<MudZone>(mud);
+        MudZone sink = Add<MudZone>(mud);
         robot.transform.position = new Vector3(0, -0.5f, 0);
-        Engine.Run(8);
+        // The robot sinks once, and is let go when that sink ends.
+        Engine.Run((float)Get(sink, "speed") + 0.1f);
+        Assert.False(robot.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(-0.3f, robot.transform.position.y, 1);
     }
 

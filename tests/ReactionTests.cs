@@ -15,6 +15,12 @@ public class ReactionTests : Scene
     [Fact]
     public void LedColourIsJudgedInItsZone()
     {
+        // A robot without an LED gives no colour.
+        Level();
+        LEDCurrentColor none = Add<LEDCurrentColor>(new GameObject("LED reader"));
+        Assert.DoesNotContain("Exception", Log(2));
+        Assert.Null(none.SendColor());
+
         Level();
         GameObject led = Child("touch LED", robot.transform);
         led.AddComponent<MeshRenderer>().material.color = new Color(0.875f, 0.375f, 0.375f, 1);
@@ -28,6 +34,10 @@ public class ReactionTests : Scene
         zone.gameObject.SetActive(true);
         Engine.Step(2);
         Assert.Equal("red", current.SendColor());
+        // A reader that wakes after the robot loaded reads it too.
+        LEDCurrentColor late = Add<LEDCurrentColor>(new GameObject("late LED reader"));
+        Engine.Step();
+        Assert.Equal("red", late.SendColor());
         Enter(zone, robot);
         Engine.Step();
         Assert.Equal(new[] { "red-led" }, Session.current.achievements);
@@ -97,6 +107,28 @@ public class ReactionTests : Scene
         Exit(lines[0].GetComponent<LineCounter>(), robot);
         Enter(lines[2].GetComponent<LineCounter>(), robot);
         Assert.Equal("failed: Your robot did not follow the intended path", Verdict(cm));
+
+        // The loop is won by stopping within a lap past the target, which shows the box.
+        Level();
+        lines = Enumerable.Range(0, 3).Select(i => Add<LineCounter>(new GameObject("line " + i)).gameObject).ToList();
+        track = new GameObject("loop");
+        track.SetActive(false);
+        LapsCounter laps = track.AddComponent<LapsCounter>();
+        laps.Lines = lines;
+        LoopSensorControl loop = track.AddComponent<LoopSensorControl>();
+        loop.box = new GameObject("box");
+        loop.randomLap = 1;
+        loop.slug = "loop";
+        track.SetActive(true);
+        Emulator(TEmulatorState.esRunning);
+        Engine.Step();
+        foreach (GameObject line in lines.Take(2)) Enter(line.GetComponent<LineCounter>(), robot);
+        Engine.Step(10);
+        Assert.True(loop.box.activeSelf);
+        Assert.Single(((System.Delegate)Get(laps, "UpdatedLapsCount")).GetInvocationList());
+        Emulator(TEmulatorState.esStopped);
+        Engine.Step();
+        Assert.Equal("completed", Verdict(cm));
     }
 
     [Fact]

@@ -200,6 +200,17 @@ public abstract class Scene : IDisposable
         return Engine.Screen.Contains(line);
     }
 
+    /// <summary>What the scripts logged while the frames ran.</summary>
+    protected static string Log(int frames)
+    {
+        TextWriter console = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try { Engine.Step(frames); }
+        finally { Console.SetError(console); }
+        return log.ToString();
+    }
+
     protected static void Click(string control, int frames = 3)
     {
         Engine.Click(control);
