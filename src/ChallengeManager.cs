@@ -83,7 +83,7 @@ public class ChallengeManager : MonoBehaviour
 	/// </summary>
 	void Update ()
     {
-		if (RobotCControl.state == TEmulatorState.STOPPED || GetComponent<InputController> ().InUse) {
+		if (RobotCControl.state == TEmulatorState.esStopped || GetComponent<InputController> ().InUse) {
             // Stopping or using the input controller also clears the no-RobotC popup.
             showNoRobotCPopup = false;
 		}

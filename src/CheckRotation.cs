@@ -46,13 +46,13 @@ public class CheckRotation : MonoBehaviour
 	void Update()
 	{
 		// A stop must be seen before a following run triggers the single evaluation.
-		if(BinderData.EmulatorState == TEmulatorState._STOPPED && !singleTurn)
+		if(BinderData.EmulatorState == TEmulatorState.esStopped && !singleTurn)
 		{
 			singleTurn = true;
 		}
 		
 		// Judged once, on the first run after a stop.
-		if (BinderData.EmulatorState == TEmulatorState._RUNNING && singleTurn && !once)
+		if (BinderData.EmulatorState == TEmulatorState.esRunning && singleTurn && !once)
 		{
 			if(!CheckWin())
 				((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not make it to the Target!");

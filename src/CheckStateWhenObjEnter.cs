@@ -14,7 +14,7 @@ public class CheckStateWhenObjEnter : MonoBehaviour
 		
 		if(!once)
 		{
-			if(BinderData.EmulatorState != TEmulatorState._STOPPED)
+			if(BinderData.EmulatorState != TEmulatorState.esStopped)
 			{
 				((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).CompletedChallenge(slug);
 			}

@@ -66,7 +66,7 @@ public class ColorComparisonEV3 : MonoBehaviour
     
     void Update()
     {
-    	if(BinderData.EmulatorState == TEmulatorState.STARTED && !started)
+    	if(BinderData.EmulatorState == TEmulatorState.esRunning && !started)
         {   
         	started = true;
         }
@@ -87,7 +87,7 @@ public class ColorComparisonEV3 : MonoBehaviour
     	if(!award)
     	{
     		// started makes sure a stop seen before any start is not judged.
-    		if(BinderData.EmulatorState == TEmulatorState.STOPPED && started )
+    		if(BinderData.EmulatorState == TEmulatorState.esStopped && started )
     		{
     			if(CheckWin())
     			{

@@ -76,7 +76,7 @@ public class CompareSwitchIQ : MonoBehaviour
     
     void Update()
     {
-    	if(BinderData.EmulatorState == TEmulatorState.STARTED && !started)
+    	if(BinderData.EmulatorState == TEmulatorState.esRunning && !started)
         {   
         	started = true;
         }
@@ -97,7 +97,7 @@ public class CompareSwitchIQ : MonoBehaviour
     	if(!award)
     	{
     		// Only a stop that follows a seen start is judged, and award keeps it to one verdict.
-    		if(BinderData.EmulatorState == TEmulatorState.STOPPED && started)
+    		if(BinderData.EmulatorState == TEmulatorState.esStopped && started)
     		{
     			if(CheckWin())
     			{

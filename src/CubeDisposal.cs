@@ -99,7 +99,7 @@ public class CubeDisposal : MonoBehaviour
 	{		
 		if(timerActive)
 		{	
-			if(BinderData.EmulatorState == TEmulatorState.STARTED && robot != null){
+			if(BinderData.EmulatorState == TEmulatorState.esRunning && robot != null){
 				// The timer starts at the first frame the robot moves, not when the emulator
 				// starts.
 				if(Mathf.Abs(robot.rigidbody.velocity.magnitude) > 0.01 && !once)
@@ -118,7 +118,7 @@ public class CubeDisposal : MonoBehaviour
 					((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not end your program in time");
 					award = true;
 				}
-				if(BinderData.EmulatorState == TEmulatorState.STOPPED)
+				if(BinderData.EmulatorState == TEmulatorState.esStopped)
 				{
 					// A stop more than 0.4 short of targetTime fails, so a 60 second target needs
 					// a stop from 59.6 on.

@@ -71,7 +71,7 @@ public class CubeDisposal2 : MonoBehaviour
 	{		
 		if(timerActive)
 		{	
-			if(BinderData.EmulatorState == TEmulatorState.STARTED && !once && robot != null){
+			if(BinderData.EmulatorState == TEmulatorState.esRunning && !once && robot != null){
 				if(Mathf.Abs(robot.rigidbody.velocity.magnitude) > 0.01 && !once)
 				{
 					gameTimer.Start();
@@ -88,7 +88,7 @@ public class CubeDisposal2 : MonoBehaviour
 					((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not end your program in time");
 					award = true;
 				}
-				if(BinderData.EmulatorState == TEmulatorState.STOPPED)
+				if(BinderData.EmulatorState == TEmulatorState.esStopped)
 				{
 					if (gameTimer < targetTime - 0.4){
 						score = 0;

@@ -29,7 +29,7 @@ public class EV3Threshold : RobotCollisionBehaviour
 		if(CollisionEnterIsRobot(c))
 		{	
 			// Entry counts only while the emulator runs.
-			if(BinderData.EmulatorState == TEmulatorState.STARTED)
+			if(BinderData.EmulatorState == TEmulatorState.esRunning)
 			{
 				inside = true;
 			}
@@ -56,7 +56,7 @@ public class EV3Threshold : RobotCollisionBehaviour
 				transform.active = false;
 			}
 			// Only the last point fails a run that stops inside it with no colour match, once.
-			if(lastPoint && inside && BinderData.EmulatorState == TEmulatorState.STOPPED)
+			if(lastPoint && inside && BinderData.EmulatorState == TEmulatorState.esStopped)
 			{
 				if(!check && !once)
 				{

@@ -64,7 +64,7 @@ public class EV3_SnRClearRoom : RobotCollisionBehaviour
 				((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).FailedChallenge("You did not set the LED to the correct color");
 			}
 		}
-		else if(BinderData.EmulatorState == TEmulatorState.STARTED)
+		else if(BinderData.EmulatorState == TEmulatorState.esRunning)
 		{
 			colorTargetIndex = value[1].Value;
 			ev3Plat = true;

@@ -14,7 +14,7 @@ public class EndAfterTouch : RobotCollisionBehaviour
         // runs.
         distance = Vector3.Distance(currentRobot.transform.position, this.transform.position);
 
-        if (BinderData.EmulatorState != TEmulatorState.STOPPED)
+        if (BinderData.EmulatorState != TEmulatorState.esStopped)
         {
             // check distance so we know if it's better to get checked
             // specifically for box16_distance_sensor
@@ -43,7 +43,7 @@ public class EndAfterTouch : RobotCollisionBehaviour
         if (c.isTrigger == false && IsFirstRobotCollision(c) && gameObject.collider.isTrigger == false && once == false)
         {
             once = true;
-            if (BinderData.EmulatorState != TEmulatorState.STOPPED)
+            if (BinderData.EmulatorState != TEmulatorState.esStopped)
             {
                 (FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager).CompletedChallenge(achievement);
             }

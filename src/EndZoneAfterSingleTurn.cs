@@ -22,13 +22,13 @@ public class EndZoneAfterSingleTurn : RobotCollisionBehaviour
 	{
 		// set initial flag to true WHEN the initial fastforward starts
 		// this way, even if the robot does not move, the checking will still start
-		if(BinderData.EmulatorState == TEmulatorState.STOPPED)
+		if(BinderData.EmulatorState == TEmulatorState.esStopped)
 		{
 			initialMove = true;
 		}
 
 		// if this is the first move and we are moving...
-		if(initialMove && BinderData.EmulatorState == TEmulatorState.RUNNING && !once)
+		if(initialMove && BinderData.EmulatorState == TEmulatorState.esRunning && !once)
 		{
 			// if our endzone has been triggered by contact, we win
 			if(winZone) {

@@ -101,7 +101,7 @@ public class LoopSensorControl : MonoBehaviour
         if (!award)
         {
             // Completion waits until the emulator is stopped while win is still true.
-            if (win == true && BinderData.EmulatorState == TEmulatorState.Stopped)
+            if (win == true && BinderData.EmulatorState == TEmulatorState.esStopped)
             {
                 award = true;
                 (FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager).CompletedChallenge(slug);

@@ -28,7 +28,7 @@ public class MovingBox : RobotCollisionBehaviour
     }
     void Update()
     {
-        if (BinderData.EmulatorState == TEmulatorState.Playing)
+        if (BinderData.EmulatorState == TEmulatorState.esRunning)
         {
             // Movement starts the first time the emulator plays and is not stopped by a later
             // pause.

@@ -32,7 +32,7 @@ public class PuzzleManager : MonoBehaviour {
 	void Awake() {
 		cm = (ChallengeManager)FindObjectOfType(typeof(ChallengeManager));
 
-		if (BinderData.PlatformType == TPlatformType.VexIQ) {
+		if (BinderData.PlatformType == TPlatformType.VEX_IQ) {
 			variable = vexVariable;
 			path = "Tables/Images/Premium/MemoryPuzzle/VEX IQ/";
 			slug = slugs[0];

@@ -25,7 +25,7 @@ public class Railroad : RobotCollisionBehaviour {
 	}
 
 	void FixedUpdate() {
-		if(BinderData.EmulatorState == TEmulatorState.Running) {
+		if(BinderData.EmulatorState == TEmulatorState.esRunning) {
 			waitTime.Start();
 			if(waitTime > targetWaitTime) {
 				block.active = false;

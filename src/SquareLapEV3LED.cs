@@ -31,7 +31,7 @@ public class SquareLapEV3LED : RobotCollisionBehaviour {
 	void OnTriggerEnter (Collider c)
 	{
 		if (CollisionEnterIsRobot (c)) {
-			if (BinderData.EmulatorState == TEmulatorState.Running) {
+			if (BinderData.EmulatorState == TEmulatorState.esRunning) {
 				inside = true;
 			}
 		}
@@ -56,7 +56,7 @@ public class SquareLapEV3LED : RobotCollisionBehaviour {
 		}
 		// On the last point, a run that ends with the robot still inside and no match counts as a
 		// failure, reported once.
-		if (lastPoint && inside && BinderData.EmulatorState == TEmulatorState.Finished && !check && !once) {
+		if (lastPoint && inside && BinderData.EmulatorState == TEmulatorState.esStopped && !check && !once) {
 			once = true;
 			((ChallengeManager)FindObjectOfType (typeof(ChallengeManager))).FailedChallenge ("You did not set the LED to the correct color");
 		}

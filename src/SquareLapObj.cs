@@ -52,7 +52,7 @@ public class SquareLapObj : RobotCollisionBehaviour
 	
 	void FixedUpdate ()
 	{
-		if (BinderData.EmulatorState == TEmulatorState.Running) {
+		if (BinderData.EmulatorState == TEmulatorState.esRunning) {
 			start = true;
 		}
 		

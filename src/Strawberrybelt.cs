@@ -104,7 +104,7 @@ public class Strawberrybelt : RobotCollisionBehaviour
                 obj.transform.position = Vector3.Lerp(obj.transform.position, target, str);
             }
         }
-        else if (BinderData.EmulatorState == TEmulatorState.Running)
+        else if (BinderData.EmulatorState == TEmulatorState.esRunning)
         {
             this.turnOn = true;
         }

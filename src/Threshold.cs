@@ -35,7 +35,7 @@ public class Threshold : RobotCollisionBehaviour
     private void Update()
     {
         Debug.Log(start);
-        if (BinderData.EmulatorState == TEmulatorState.Running && this.start)
+        if (BinderData.EmulatorState == TEmulatorState.esRunning && this.start)
         {
             // The check repeats every frame while inside, so FailedChallenge can be called many
             // times.

@@ -64,7 +64,7 @@ public class TrafficTheme : RobotCollisionBehaviour
 
     private void FixedUpdate()
     {
-        if(!this.start && BinderData.EmulatorState == TEmulatorState.Running)
+        if(!this.start && BinderData.EmulatorState == TEmulatorState.esRunning)
         {
             this.GetComponent<BoxCollider>().enabled = true;
             this.start = true;

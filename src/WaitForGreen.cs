@@ -56,13 +56,13 @@ public class WaitForGreen : RobotCollisionBehaviour
     {
         if (!this.start) 
         {
-            if (BinderData.EmulatorState == TEmulatorState.Running)
+            if (BinderData.EmulatorState == TEmulatorState.esRunning)
             {
                 this.start = true;
                 this.GetComponent<BoxCollider>().enabled = true;
             }
         }
-        else if (BinderData.EmulatorState == TEmulatorState.Running)
+        else if (BinderData.EmulatorState == TEmulatorState.esRunning)
         {
             // Start is called every step, so the timer counts from the first Running step after
             // enabling.

@@ -10,9 +10,6 @@ public enum TEmulatorState
     esRunning = 1,
     esPaused = 2,
     esTryingToConnect = 3,
-    // The scripts name the same states in their own words.
-    STOPPED = esStopped, _STOPPED = esStopped, Stopped = esStopped, Finished = esStopped,
-    RUNNING = esRunning, _RUNNING = esRunning, Running = esRunning, STARTED = esRunning, Playing = esRunning,
 }
 
 public enum TSimulationState
@@ -30,7 +27,6 @@ public enum TPlatformType
     NXT_ONLY,
     VEX_IQ,
     VEX_EDR,
-    VexIQ = VEX_IQ,
 }
 
 public enum TBinderVariableKey
