@@ -20,7 +20,7 @@ public class AutoAttendance : MonoBehaviour
 		{
 			// Selection sampling: probability remaining/left picks exactly num items, each equally
 			// likely, e.g. 2 of 4 gives 2/4 for the first.
-			if(UnityEngine.Random.value <= (float)num/(float)(books.Count-index))
+			if(UnityEngine.Random.value <= (float)num/(books.Count-index))
 			{
 				books[index].SetActive(true);
 				num--;

@@ -61,19 +61,19 @@ public class CubeDisposal : MonoBehaviour
 					box.active = true;
 					box.GetComponent<MeshFilter>().mesh = colors[0];
 					// The block takes its mesh's name so ColorGoal can match it by name.
-					box.name = colors[0].name.ToString();
+					box.name = colors[0].name;
 				break;
 				
 			case 1:
 					box.active = true;
 					box.GetComponent<MeshFilter>().mesh = colors[1];
-					box.name = colors[1].name.ToString();
+					box.name = colors[1].name;
 				break;
 				
 			case 2:
 					box.active = true;
 					box.GetComponent<MeshFilter>().mesh = colors[2];
-					box.name = colors[2].name.ToString();
+					box.name = colors[2].name;
 				break;
 			}
 		}

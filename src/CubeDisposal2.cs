@@ -147,7 +147,7 @@ public class CubeDisposal2 : MonoBehaviour
 			// Indexes the colors field, not the color argument, and each group needs no more
 			// entries than colors.
 			array[i].GetComponent<MeshFilter>().mesh = colors[i];
-			array[i].name = colors[i].name.ToString();			
+			array[i].name = colors[i].name;			
 		}
 	}
 	

@@ -38,7 +38,7 @@ public class DummyHook : MonoBehaviour
     	{
     		// Removing the dummy's rigidbody before parenting lets it follow the arm instead of
     		// being moved by physics.
-    		Destroy(((GameObject)dummy.gameObject).rigidbody);
+    		Destroy(dummy.gameObject.rigidbody);
 	    	dummy.parent = arm;
 	    	// isHolding keeps the checkpoint and activation to the first touch.
 	    	if(!isHolding)

@@ -40,7 +40,7 @@ public class IQArmPlacement : MonoBehaviour
         this.robot = robot;
 
         // Assigning robot arm variables.
-        robotArm = robot.FindChild(armAddress).transform;
+        robotArm = robot.FindChild(armAddress);
         
         hj = robotArm.GetComponent<HingeJoint>();
         // The arm's original limits. They are stored in the fields, then overwritten by the
@@ -67,8 +67,8 @@ public class IQArmPlacement : MonoBehaviour
 
 
         // Assigning store variables for our grippers.
-        leftGrip = robot.FindChild(leftGripper).transform;     
-        rightGrip = robot.FindChild(rightGripper).transform;
+        leftGrip = robot.FindChild(leftGripper);     
+        rightGrip = robot.FindChild(rightGripper);
         
         hj = leftGrip.GetComponent<HingeJoint>();
         min = hj.limits.min;

@@ -27,10 +27,10 @@ public class LoopTouchControl : MonoBehaviour
     // Called when the script is loaded.
     void Awake()
     {
-        Debug.Log(LevelInfo.currentStartingPoint.name.ToString());
+        Debug.Log(LevelInfo.currentStartingPoint.name);
         // This task is active only from the start point named sp2. Destroy takes effect after this
         // Awake has run to the end.
-        if (LevelInfo.currentStartingPoint.name.ToString() != "sp2")
+        if (LevelInfo.currentStartingPoint.name != "sp2")
         {
             Destroy(gameObject);
         }

@@ -17,7 +17,7 @@ public class MineRemovalCollider : MonoBehaviour
     {
         // Either tag counts as a mine; the collider itself is the set key, so one object with
         // several colliders could count more than once.
-        if (c.collider.CompareTag("Ball") || c.collider.CompareTag("Grabbable"))
+        if (c.CompareTag("Ball") || c.CompareTag("Grabbable"))
         {
             this.mineRemoval.ScoreMine(c);
         }
@@ -25,7 +25,7 @@ public class MineRemovalCollider : MonoBehaviour
 
     private void OnTriggerExit(Collider c)
     {
-        if (c.collider.CompareTag("Ball") || c.collider.CompareTag("Grabbable"))
+        if (c.CompareTag("Ball") || c.CompareTag("Grabbable"))
         {
             this.mineRemoval.UnscoredMine(c);
         }

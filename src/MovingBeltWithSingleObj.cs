@@ -30,7 +30,7 @@ public class MovingBeltWithSingleObj : MonoBehaviour
         // Only the commanding belt moves the object. The other belts only scroll their texture.
         if (commandingAsset)
         {
-            objToMove.transform.rigidbody.freezeRotation = true;
+            objToMove.rigidbody.freezeRotation = true;
             // Define target position parameters.
             targetPosition = new Vector3(0, objToMove.position.y, objToMove.position.z);
         }
@@ -71,10 +71,10 @@ public class MovingBeltWithSingleObj : MonoBehaviour
             foreach (MovingBeltWithSingleObj mb in otherBeltAssets)
             {
                 // Zero speed also stops the texture scrolling on the other belts.
-                mb.GetComponent<MovingBeltWithSingleObj>().scrollSpeed = 0;
+                mb.scrollSpeed = 0;
             }
-            GetComponent<MovingBeltWithSingleObj>().scrollSpeed = 0;
-            objToMove.transform.rigidbody.freezeRotation = false;
+            scrollSpeed = 0;
+            objToMove.rigidbody.freezeRotation = false;
             stopped = true;
         }
     }

@@ -21,7 +21,7 @@ public class PipeBotNXT : MonoBehaviour
 		Debug.Log("Num Lines: " + num);
 		for(int index =0;index<lines.Count;index++)
 		{
-			if(UnityEngine.Random.value <= (float)num/(float)(lines.Count-index))
+			if(UnityEngine.Random.value <= (float)num/(lines.Count-index))
 			{
 				lines[index].SetActive(true);
 				num--;

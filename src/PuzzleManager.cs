@@ -117,7 +117,7 @@ public class PuzzleManager : MonoBehaviour {
 	void OnGUI() {
 		GUILayout.BeginArea(randomButtonRect);
 			if(GUILayout.Button(new GUIContent(string.Empty, "toolTip"), randomButton)) {
-				tileHolder.transform.GetComponent<TileRandomizer>().RandomizeImages(path);
+				tileHolder.GetComponent<TileRandomizer>().RandomizeImages(path);
 				Save();
 				// A new layout only restarts the challenge once play has begun, meaning a tile is
 				// active or a pair has been matched.

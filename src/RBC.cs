@@ -745,7 +745,7 @@ public class RBC : MonoBehaviour {
 
 		if(ProductInfo.current != null)
 		{
-			inputStringforDebugging2 = ProductInfo.current.name.ToString();
+			inputStringforDebugging2 = ProductInfo.current.name;
 			if(area != null && title != null)
 			{
 				// Example: area "MOVEMENT" and title "Turning" give the key "MOVEMENT/Turning".

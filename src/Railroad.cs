@@ -44,7 +44,7 @@ public class Railroad : RobotCollisionBehaviour {
 		if(CollisionEnterIsBeginRobot(c)) {
 
 			// The once flag limits completion to a single report per run.
-			if((from x in FindObjectsOfType(typeof(Checkpoint)).Cast<Checkpoint>() select x).All(x => x.passed == true) && !once) {
+			if(FindObjectsOfType(typeof(Checkpoint)).Cast<Checkpoint>().All(x => x.passed == true) && !once) {
 				once = true;
 				((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).CompletedChallenge (slug);
 			}

@@ -21,7 +21,7 @@ public class Robocci : RobotCollisionBehaviour
 
     void OnGUI()
     {
-        GUI.Label(new Rect(10, 10, 200, 20), "CountDown : " + Mathf.Max(0, waitTime - (float)timeInEndzone).ToString("0.0"));
+        GUI.Label(new Rect(10, 10, 200, 20), "CountDown : " + Mathf.Max(0, waitTime - timeInEndzone).ToString("0.0"));
     }
 
     void Update()

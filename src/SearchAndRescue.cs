@@ -40,8 +40,8 @@ public class SearchAndRescue : MonoBehaviour
 		foreach (Transform trans in rooms) {
 			Debug.Log (trans.name);
 			// roomTypes must have at least as many entries as rooms.
-			roomTypes[i].position = trans.transform.position;
-			roomTypes[i].rotation = trans.transform.rotation;
+			roomTypes[i].position = trans.position;
+			roomTypes[i].rotation = trans.rotation;
 			++i;
 		}
 
@@ -52,7 +52,7 @@ public class SearchAndRescue : MonoBehaviour
 		this.robot = robot;
 
 		if (rearPayLoad != null) {
-			backTray = robot.FindInChildren ("iqAttachment_rearTray").transform;
+			backTray = robot.FindInChildren ("iqAttachment_rearTray");
 			backTray.active = true;
 			rearPayLoad.parent = backTray;
 			// Fixed local pose relative to the tray. These numbers only fit that attachment's
@@ -66,7 +66,7 @@ public class SearchAndRescue : MonoBehaviour
 	void Update()
 	{
 		// The end zone only opens in random mode, once all Checkpoints are passed.
-		if ((from x in FindObjectsOfType (typeof(Checkpoint)).Cast<Checkpoint> () select x).All (x => x.passed == true) && randomRooms) {
+		if (FindObjectsOfType (typeof(Checkpoint)).Cast<Checkpoint> ().All (x => x.passed == true) && randomRooms) {
 			endzone.active = true;
 		}
 	}

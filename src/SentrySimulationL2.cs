@@ -62,7 +62,7 @@ public class SentrySimulationL2 : RobotCollisionBehaviour
         {
             // Any movement above 0.01 units per second restarts both waits, so the robot must stay
             // fully still.
-            if (Mathf.Abs(robot.rigidbody.velocity.magnitude) > (1 * 0.01))
+            if (Mathf.Abs(robot.rigidbody.velocity.magnitude) > 0.01)
             {
                 lagTime.Stop();
                 lagTime.Reset();
@@ -94,7 +94,7 @@ public class SentrySimulationL2 : RobotCollisionBehaviour
 
     void OnGUI()
     {
-        GUI.Label(new Rect(10, 10, 200, 20), "CountDown : " + (Mathf.RoundToInt(Mathf.Max(0, targetWaitTime - (float)waitTime))) + (" secs"));
+        GUI.Label(new Rect(10, 10, 200, 20), "CountDown : " + (Mathf.RoundToInt(Mathf.Max(0, targetWaitTime - waitTime))) + (" secs"));
     }
 
     void OnTriggerEnter(Collider c)

@@ -119,7 +119,7 @@ public class SmallMainGUI : MonoBehaviour
 			// mouse y 570 gives y = 500.
 			if (Event.current.mousePosition.y + tooltip.height / 2 > Screen.height)
 			{
-				y = Screen.height - (float)tooltip.height;
+				y = Screen.height - tooltip.height;
 			}
 			else
 			{

@@ -36,7 +36,7 @@ public class TableBotTimer : MonoBehaviour
 
     void OnGUI()
     {
-        GUI.Label(new Rect(10, 10, 200, 20), ("Running time remaining : ") + (int)Mathf.Max(0, runningTimeTarget - (float)runningTime) + (" secs"));
+        GUI.Label(new Rect(10, 10, 200, 20), ("Running time remaining : ") + (int)Mathf.Max(0, runningTimeTarget - runningTime) + (" secs"));
     }
 
     public void Stuck(TableBotCollider obj)
@@ -60,7 +60,7 @@ public class TableBotTimer : MonoBehaviour
     void Update()
     {
 		// Above 0.05 units per second counts as moving; standing still pauses both timers.
-		if (robot != null && Mathf.Abs(robot.rigidbody.velocity.magnitude) > (1 * 0.05))
+		if (robot != null && Mathf.Abs(robot.rigidbody.velocity.magnitude) > 0.05)
 		{
 			runningTime.Start();
 			if (collisions.Count > 0)

@@ -50,7 +50,7 @@ public class TrafficLight : RobotCollisionBehaviour
     {
         if (robot != null)
         {
-            if (Mathf.Abs(robot.rigidbody.velocity.magnitude) > (1 * 0.01))
+            if (Mathf.Abs(robot.rigidbody.velocity.magnitude) > 0.01)
             {
                 lagTime.Stop();
                 lagTime.Reset();

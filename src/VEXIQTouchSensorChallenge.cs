@@ -9,12 +9,12 @@ public class VEXIQTouchSensorChallenge : RobotCollisionBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		name = can.name.ToString ();
+		name = can.name;
 	}
 
 	void OnTriggerEnter(Collider c) {
 		// Matches by substring, so any collider whose name contains the can's name counts.
-		if (c.name.ToString().Contains(name) && once == false) {
+		if (c.name.Contains(name) && once == false) {
 			once = true;
 			ChallengeManager challengemanager = (ChallengeManager) FindObjectOfType (typeof(ChallengeManager));
 			challengemanager.CompletedChallenge(achievement);
