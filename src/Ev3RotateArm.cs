@@ -64,10 +64,8 @@ public class Ev3RotateArm : MonoBehaviour
 				if(robotArm != null && !armMiddle)
 				{
 					hj = robotArm.GetComponent<HingeJoint>();
-					float minLimit = hj.limits.min;
-					float maxLimit = hj.limits.max;
-					max = maxLimit;
-					min = minLimit;
+					max = hj.limits.max;
+					min = hj.limits.min;
 					JointLimits j = hj.limits;
 					if (armUp){
 						j.min = 0;	
@@ -78,9 +76,9 @@ public class Ev3RotateArm : MonoBehaviour
 					}
 					if (armDown){
 						j.max = 0;
-						rotationFromNorm = maxLimit;
+						rotationFromNorm = max;
 						// Range ends at 0; limits -30 to 60 give -73 to 0 and a start angle of 60.
-						j.min = minLimit + -maxLimit + 17;
+						j.min = min + -max + 17;
 					}
 					hj.limits = j;
 				

@@ -40,9 +40,7 @@ public class FollowBack : MonoBehaviour
 		Vector3 upDown = (new Vector3(0, 1, 1)).normalized;		
 		Vector3 upDownOffSet = upDown * distance;
 		
-		Vector3 temp = DesiredOffset + upDownOffSet;
-			
-		return Target.position + Target.TransformDirection(temp);
+		return Target.position + Target.TransformDirection(DesiredOffset + upDownOffSet);
     }
 	
 	void FixedUpdate()

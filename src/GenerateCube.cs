@@ -17,7 +17,7 @@ public class GenerateCube : MonoBehaviour
 		if (Input.GetKeyDown ("space"))
 		{
 			// Spawns the object 0.65 units in front of the robot, facing the same way.
-			GameObject projectileInstance = Instantiate (objectToSpawn, new Vector3 (currentRobot.transform.position.x, currentRobot.transform.position.y, currentRobot.transform.position.z) + (currentRobot.transform.forward * 0.65f), currentRobot.transform.rotation) as GameObject;
+			Instantiate (objectToSpawn, currentRobot.transform.position + (currentRobot.transform.forward * 0.65f), currentRobot.transform.rotation);
 		}
 	}
 }

@@ -43,12 +43,9 @@ public class IQArmPlacement : MonoBehaviour
         robotArm = robot.FindChild(armAddress);
         
         hj = robotArm.GetComponent<HingeJoint>();
-        // The arm's original limits. They are stored in the fields, then overwritten by the
-        // gripper's values further down.
-        float min = hj.limits.min;
-        float max = hj.limits.max;
-        this.max = max;
-        this.min = min;
+        // The arm's original limits, overwritten by the gripper's values further down.
+        min = hj.limits.min;
+        max = hj.limits.max;
         
         // Lowering the min and maxes of the arms.
         JointLimits jlArm = hj.limits;
@@ -73,8 +70,6 @@ public class IQArmPlacement : MonoBehaviour
         hj = leftGrip.GetComponent<HingeJoint>();
         min = hj.limits.min;
         max = hj.limits.max;
-        this.max = max;
-        this.min = min;
         
         // Raising the min and max of the left gripper.
         JointLimits jlRight = hj.limits;

@@ -63,11 +63,10 @@ public class Playback : MonoBehaviour {
 			
 	        // For each entry
 	        foreach(Hashtable entry in data.entries) {
-	            Hashtable tEntry = entry;
 	            foreach(GameObjectPuppet puppet in this.puppets)
 	            {
 	                // Send data
-	                object entryObj = tEntry[puppet.GetDataName()];
+	                object entryObj = entry[puppet.GetDataName()];
 	                // Later entries hold only objects that changed, so puppets missing from an
 	                // entry are skipped.
 	                if (entryObj != null)

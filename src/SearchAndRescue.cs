@@ -77,14 +77,10 @@ public class SearchAndRescue : MonoBehaviour
 	/// </summary>
 	static void ShuffleArray<T>(List<T> array)
 	{
-		System.Random r;
-		r = new System.Random ();
+		System.Random r = new System.Random ();
 		for (int i = array.Count - 1; i > 0; i--) {
-			int j;
-			T tmp;
-
-			j = r.Next (0, i + 1);
-			tmp = array [j];
+			int j = r.Next (0, i + 1);
+			T tmp = array [j];
 			array [j] = array [i];
 			array [i] = tmp;
 		}

@@ -119,15 +119,14 @@ public class SquareLapObj : RobotCollisionBehaviour
 	/// </summary>
 	void setBlockPosition ()
 	{
-		int temp = currentPosition + 1;
-		currentPosition = temp;
+		currentPosition++;
 		count++;
 		
 		if (count > 3) {
 			transform.parent.position = positions [0].position;
 			endZone.SetActive (true);
 		} else {
-			transform.parent.position = positions [temp].position;
+			transform.parent.position = positions [currentPosition].position;
 		}
 	}
 }
