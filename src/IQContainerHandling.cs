@@ -13,7 +13,7 @@ public class IQContainerHandling : MonoBehaviour
     #endregion
 
     private Transform robot;
-    private GameObject ballToDestory;
+    private GameObject enteredCube;
     private int score = 0;
     private bool scoreZone = false;
     private float randomZ;
@@ -57,13 +57,13 @@ public class IQContainerHandling : MonoBehaviour
             {
                 transform.renderer.enabled = true;
             }
-            else if (ho.holding == null && scoreZone == true && ballToDestory != null)
+            else if (ho.holding == null && scoreZone == true && enteredCube != null)
             {
                 // A cube counts only after it has been released inside the zone. Making it a
                 // trigger stops it from entering again as a solid.
                 transform.renderer.enabled = false;
                 score += 1;
-                ballToDestory.collider.isTrigger = true;
+                enteredCube.collider.isTrigger = true;
                 scoreZone = false;
             }
             else transform.renderer.enabled = false;
@@ -72,10 +72,10 @@ public class IQContainerHandling : MonoBehaviour
         {
             transform.renderer.enabled = true;
             // EV mode scores as soon as a cube enters, with no release check.
-            if (scoreZone == true && ballToDestory != null)
+            if (scoreZone == true && enteredCube != null)
             {
                 score += 1;
-                ballToDestory.collider.isTrigger = true;
+                enteredCube.collider.isTrigger = true;
                 scoreZone = false;
             }
         }
@@ -93,7 +93,7 @@ public class IQContainerHandling : MonoBehaviour
         // Only one cube is tracked at a time, until it has been scored.
         if (cubes.Contains(c.transform) && scoreZone == false)
         {
-            ballToDestory = c.gameObject;
+            enteredCube = c.gameObject;
             scoreZone = true;
         }
     }

@@ -12,7 +12,7 @@ public class ItemHolder : MonoBehaviour
 
     private float penY;
 
-    private float Temp;
+    private float latchedHeight;
 
     private bool onTable;
 
@@ -68,18 +68,18 @@ public class ItemHolder : MonoBehaviour
         this.transform.position = FrontOfBot.transform.position + FrontOfBot.transform.rotation * Vector3.Scale(OffSet, this.transform.lossyScale);
 
         // The first time the pen's lowest point reaches table height, the holder height is latched
-        // into Temp.
+        // into latchedHeight.
         if (minPen <= table && onTable)
         {
-            Temp = FrontOfBot.transform.position.y;
-            this.transform.position = new Vector3(penX, Temp, penZ);
+            latchedHeight = FrontOfBot.transform.position.y;
+            this.transform.position = new Vector3(penX, latchedHeight, penZ);
             onTable = false;
         }
         // While the pen stays at or under 0.06 and the holder is no higher than the latched
         // height, the offset is dropped and the latched height is used.
-        if (minPen <= 0.06f && penY <= Temp)
+        if (minPen <= 0.06f && penY <= latchedHeight)
         {
-            this.transform.position = new Vector3(penX, Temp, penZ);
+            this.transform.position = new Vector3(penX, latchedHeight, penZ);
         }
     }
 }

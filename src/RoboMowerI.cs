@@ -7,7 +7,7 @@ public class RoboMowerI : MonoBehaviour
     public List<GameObject> Lines = new List<GameObject>();
 	public string achievement;
 	private bool once;
-	private int temp;
+	private int linesLeft;
 
     void Start()
     {
@@ -15,14 +15,14 @@ public class RoboMowerI : MonoBehaviour
         foreach (GameObject l in Lines.Distinct())
         {
             l.GetComponent<SectionCounter>().SectorCrossed += SectorCrossed;
-            temp = Lines.Distinct().Count();
+            linesLeft = Lines.Distinct().Count();
         }
     }
 
     void Update()
     {
 
-		if(temp <= 0 && !once )
+		if(linesLeft <= 0 && !once )
 		{
 			once = true;
 			((ChallengeManager)FindObjectOfType(typeof(ChallengeManager))).CompletedChallenge(achievement);
@@ -35,6 +35,6 @@ public class RoboMowerI : MonoBehaviour
         // Unsubscribes so each line is counted once.
         sector.SectorCrossed -= SectorCrossed;
         sector.transform.GetComponent<MeshRenderer>().enabled = false;
-        temp--;
+        linesLeft--;
     }
 }

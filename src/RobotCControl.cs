@@ -43,9 +43,9 @@ public class RobotCControl : MonoBehaviour {
 		// While still trying to connect, starting only shows the popup and requests nothing.
 		if (BinderData.EmulatorState == TEmulatorState.esTryingToConnect)
 		{
-			ChallengeManager cntrlMng = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
-			if (cntrlMng != null)
-			    cntrlMng.ShowNoRobotCPopup();
+			ChallengeManager challengeManager = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
+			if (challengeManager != null)
+			    challengeManager.ShowNoRobotCPopup();
 		}
 		else if (BinderData.EmulatorState != TEmulatorState.esRunning)
 		{
@@ -60,9 +60,9 @@ public class RobotCControl : MonoBehaviour {
 		//Cache xbi and restart level when code is downloaded / simulation reset
 		if (resetLevelOnProgramDownload && BinderData.CheckForSimulationReset())
 		{
-			ChallengeManager cntrlMng = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
-			if (cntrlMng != null)
-			    cntrlMng.RestartChallenge();
+			ChallengeManager challengeManager = FindObjectOfType(typeof(ChallengeManager)) as ChallengeManager;
+			if (challengeManager != null)
+			    challengeManager.RestartChallenge();
 		}
 		
 		//try again to set the simulation state in case it failed earlier

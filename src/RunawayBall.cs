@@ -27,9 +27,9 @@ public class RunawayBall : MonoBehaviour {
 		// gain 1 the force is (-2, 0, 1).
 		Vector3 homeVector = -transform.position;
 		homeVector.y = 0;
-		Vector3 repulsionForce = new Vector3(homeGain * homeVector.x, 0, homeGain * homeVector.z);
-		rigidbody.AddForce(repulsionForce);
-		Debug.DrawRay(transform.position, repulsionForce, Color.green);
+		Vector3 homeForce = new Vector3(homeGain * homeVector.x, 0, homeGain * homeVector.z);
+		rigidbody.AddForce(homeForce);
+		Debug.DrawRay(transform.position, homeForce, Color.green);
 
 		if (cm == null || cm.currentRobot == null) {
 			return;
@@ -44,14 +44,14 @@ public class RunawayBall : MonoBehaviour {
 
 		// Falls off with the square of distance: at 0.5 units with gain 1 the push is 4 along the
 		// offset, 2 along the unit direction.
-		Vector3 repulsionForce1 = avoidGain * (1 / diffVector.sqrMagnitude * diffVector);
-		rigidbody.AddForce(repulsionForce1);
-		Debug.DrawRay(transform.position, repulsionForce1, Color.red);
+		Vector3 avoidForce = avoidGain * (1 / diffVector.sqrMagnitude * diffVector);
+		rigidbody.AddForce(avoidForce);
+		Debug.DrawRay(transform.position, avoidForce, Color.red);
 
 		// Crossing with plus or minus down gives a horizontal force at right angles to the offset;
 		// the sign follows which side of the robot the ball is on.
-		Vector3 repulsionForce2 = VectorHelper.Cross(lateralGain/diffVector.magnitude * diffVector, Mathf.Sign(cm.currentRobot.transform.InverseTransformDirection(diffVector).x) * Vector3.down);
-		rigidbody.AddForce(repulsionForce2);
-		Debug.DrawRay(transform.position, repulsionForce2, Color.magenta);
+		Vector3 lateralForce = VectorHelper.Cross(lateralGain/diffVector.magnitude * diffVector, Mathf.Sign(cm.currentRobot.transform.InverseTransformDirection(diffVector).x) * Vector3.down);
+		rigidbody.AddForce(lateralForce);
+		Debug.DrawRay(transform.position, lateralForce, Color.magenta);
 	}
 }

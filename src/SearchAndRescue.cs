@@ -21,9 +21,9 @@ public class SearchAndRescue : MonoBehaviour
 
 	void Awake()
 	{
-		ChallengeManager _challengeManage = (ChallengeManager)FindObjectOfType (typeof(ChallengeManager));
-		if (_challengeManage != null) {
-			_challengeManage.RobotLoaded += OnRobotLoad;
+		ChallengeManager challengeManager = (ChallengeManager)FindObjectOfType (typeof(ChallengeManager));
+		if (challengeManager != null) {
+			challengeManager.RobotLoaded += OnRobotLoad;
 		}
 
 		if (randomRooms) {

@@ -29,9 +29,9 @@ public class SquareLapObj : RobotCollisionBehaviour
 
 	void Awake ()
 	{
-		ChallengeManager _challengeManage = (ChallengeManager)FindObjectOfType (typeof(ChallengeManager));
-		if (_challengeManage != null) {
-			_challengeManage.RobotLoaded += OnRobotLoad;
+		ChallengeManager challengeManager = (ChallengeManager)FindObjectOfType (typeof(ChallengeManager));
+		if (challengeManager != null) {
+			challengeManager.RobotLoaded += OnRobotLoad;
 		}
 		
 		// Seeds from the clock, so each load draws another sequence.

@@ -97,8 +97,8 @@ public class Strawberrybelt : RobotCollisionBehaviour
                 // The body is pulled toward the point on the belt's right axis that is nearest to
                 // it, at the belt's height, so it stays on the centre line.
                 Vector3 relativeRobotPos = obj.transform.position - this.transform.position;
-                float sign = Vector3.Dot(relativeRobotPos, this.transform.right);
-                Vector3 target = this.transform.position + sign*this.transform.right;
+                float magnitude = Vector3.Dot(relativeRobotPos, this.transform.right);
+                Vector3 target = this.transform.position + magnitude*this.transform.right;
 
                 target.y = this.transform.position.y;
                 obj.transform.position = Vector3.Lerp(obj.transform.position, target, str);

@@ -36,7 +36,7 @@ public class SwitchCamera : MonoBehaviour
 	/// <summary>
 	/// The <see cref="FollowBack"/> component
 	/// </summary>
-	FollowBack SpringFollowCameraScript;
+	FollowBack FollowBackScript;
 	/// <summary>
 	/// Set only by OnRobotLoad; while null, Update keeps the vertical center offset at zero.
 	/// </summary>
@@ -75,7 +75,7 @@ public class SwitchCamera : MonoBehaviour
 	void Awake()
 	{
 		MouseOrbitScript = GetComponent<MouseOrbitImproved> ();
-		SpringFollowCameraScript = GetComponent<FollowBack> ();
+		FollowBackScript = GetComponent<FollowBack> ();
 
         // A robot may already exist before this subscribes, so it is applied at once as well as on
         // later RobotLoaded events.
@@ -99,12 +99,12 @@ public class SwitchCamera : MonoBehaviour
         this.robot = robot.GetComponent<RobotControl>();
 
         MouseOrbitScript.Target = robot;
-        SpringFollowCameraScript.Target = robot;
+        FollowBackScript.Target = robot;
 
         SetCameraOffsets((Vector3)RobotInfo.current.levelsettings.camera.cameraoffset,
                          (Vector3)RobotInfo.current.levelsettings.camera.lookoffset);
 
-        SpringFollowCameraScript.ResetPosition();
+        FollowBackScript.ResetPosition();
     }
 
     public void SetCameraOffsets(Vector3 cameraOffset, Vector3 lookOffset)
@@ -131,8 +131,8 @@ public class SwitchCamera : MonoBehaviour
 
         // This runs every frame, not only on a switch, so the offsets follow bounds changes and
         // new robots.
-        SpringFollowCameraScript.DesiredOffset = localCenter + cameraOffset;
-        SpringFollowCameraScript.LookAtOffset = localCenter + lookOffset;
+        FollowBackScript.DesiredOffset = localCenter + cameraOffset;
+        FollowBackScript.LookAtOffset = localCenter + lookOffset;
         MouseOrbitScript.LookAtOffset = localCenter + lookOffset;
 
         // MovingCamera is used without a null check in every case, so it must always be assigned.
@@ -149,7 +149,7 @@ public class SwitchCamera : MonoBehaviour
                     DriverCamera.enabled = false;
                 }
                 MouseOrbitScript.enabled = false;
-                SpringFollowCameraScript.enabled = true;
+                FollowBackScript.enabled = true;
                 break;
             // Without a StaticCamera this falls back to OverTheShoulder, but the cameras are only
             // set on the next Update.
@@ -163,7 +163,7 @@ public class SwitchCamera : MonoBehaviour
                         DriverCamera.enabled = false;
                     }
                     MouseOrbitScript.enabled = false;
-                    SpringFollowCameraScript.enabled = false;
+                    FollowBackScript.enabled = false;
                 }
                 else
                 {
@@ -181,7 +181,7 @@ public class SwitchCamera : MonoBehaviour
                     DriverCamera.enabled = false;
                 }
                 MouseOrbitScript.enabled = true;
-                SpringFollowCameraScript.enabled = false;
+                FollowBackScript.enabled = false;
                 break;
             // Falls back to OverTheShoulder in the same way when no DriverCamera is assigned.
             case eCamera.DriverView:
@@ -194,7 +194,7 @@ public class SwitchCamera : MonoBehaviour
                     }
                     DriverCamera.enabled = true;
                     MouseOrbitScript.enabled = false;
-                    SpringFollowCameraScript.enabled = false;
+                    FollowBackScript.enabled = false;
                 }
                 else
                 {
@@ -288,14 +288,14 @@ public class SwitchCamera : MonoBehaviour
         if (tooltip != null)
         {
             //position tooltip near mouse but don't let it go off screen
-            float height, width;
+            float y, x;
             // Centers the tooltip on the cursor vertically, but snaps it to the bottom edge if it
             // would run past it.
-            if (Event.current.mousePosition.y + (tooltip.height / 2) > Screen.height) { height = Screen.height - tooltip.height; } else { height = Event.current.mousePosition.y - (tooltip.height / 2); }
+            if (Event.current.mousePosition.y + (tooltip.height / 2) > Screen.height) { y = Screen.height - tooltip.height; } else { y = Event.current.mousePosition.y - (tooltip.height / 2); }
             // Puts the tooltip 50 pixels to the right of the cursor, or flips it to the left when
             // it would pass the right edge.
-            if (Event.current.mousePosition.x + 50 + tooltip.width > Screen.width) { width = Event.current.mousePosition.x - tooltip.width - 50; } else { width = Event.current.mousePosition.x + 50; }
-            GUI.Label(new Rect(width, height, tooltip.width, tooltip.height), tooltip, "");
+            if (Event.current.mousePosition.x + 50 + tooltip.width > Screen.width) { x = Event.current.mousePosition.x - tooltip.width - 50; } else { x = Event.current.mousePosition.x + 50; }
+            GUI.Label(new Rect(x, y, tooltip.width, tooltip.height), tooltip, "");
         }
 
 		

@@ -4,17 +4,17 @@ public class VEXIQTouchSensorChallenge : RobotCollisionBehaviour {
 	public GameObject can;
 	public string achievement;
 
-	string name;
+	string canName;
 	bool once;
 
 	// Use this for initialization
 	void Start () {
-		name = can.name;
+		canName = can.name;
 	}
 
 	void OnTriggerEnter(Collider c) {
 		// Matches by substring, so any collider whose name contains the can's name counts.
-		if (c.name.Contains(name) && once == false) {
+		if (c.name.Contains(canName) && once == false) {
 			once = true;
 			ChallengeManager challengemanager = (ChallengeManager) FindObjectOfType (typeof(ChallengeManager));
 			challengemanager.CompletedChallenge(achievement);
