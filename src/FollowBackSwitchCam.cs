@@ -153,9 +153,9 @@ public class FollowBackSwitchCam : MonoBehaviour
 	
 	void OnGUI()
 	{
-		// temp lists buttons in the order drawn, leaving out missing cameras, so number keys match
-		// the visible buttons.
-		List<eCamera> temp = new List<eCamera>();
+		// buttonEnums lists buttons in the order drawn, leaving out missing cameras, so number keys
+		// match the visible buttons.
+		List<eCamera> buttonEnums = new List<eCamera>();
 		
 		GUILayout.BeginArea(rect);
 			
@@ -164,24 +164,24 @@ public class FollowBackSwitchCam : MonoBehaviour
 		
 		if(GUILayout.Toggle(currentCamera == eCamera.OverTheShoulder, new GUIContent(string.Empty, "ttCam1"), camera1))
 			currentCamera = eCamera.OverTheShoulder;
-		temp.Add(eCamera.OverTheShoulder);
+		buttonEnums.Add(eCamera.OverTheShoulder);
 		
 		if(StaticCamera)
 		{
 			if(GUILayout.Toggle(currentCamera == eCamera.PlanView, new GUIContent(string.Empty, "ttCam2"), camera2))
 				currentCamera = eCamera.PlanView;
-			temp.Add(eCamera.PlanView);
+			buttonEnums.Add(eCamera.PlanView);
 		}
 		
 		if(GUILayout.Toggle(currentCamera == eCamera.CustomView, new GUIContent(string.Empty, "ttCam3"), camera3))
 			currentCamera = eCamera.CustomView;
-		temp.Add(eCamera.CustomView);
+		buttonEnums.Add(eCamera.CustomView);
 		
 		if(DriverCamera)
 		{
 			if(GUILayout.Toggle(currentCamera == eCamera.DriverView, new GUIContent(string.Empty, "ttCam4"), camera4))
 				currentCamera = eCamera.DriverView;
-			temp.Add(eCamera.DriverView);
+			buttonEnums.Add(eCamera.DriverView);
 		}
 		
 		if(horizontal)
@@ -192,12 +192,11 @@ public class FollowBackSwitchCam : MonoBehaviour
 		SensorViz sv = GetComponent<SensorViz>();
 		sv.enabled = GUI.Toggle(sensorButtonRect, sv.enabled, new GUIContent(string.Empty, "ttSensorViz"), sensorViz);
 		
-		// 49 is the KeyCode of the 1 key, so keys 1,2,3... map to list entries 0,1,2...; other
-		// keys are out of range.
-		int n = (int)Event.current.keyCode - 49;
-		if(n >= 0 && n < temp.Count)
+		// Keys 1,2,3... map to list entries 0,1,2...; other keys are out of range.
+		int buttonKey = (int)Event.current.keyCode - (int)KeyCode.Alpha1;
+		if(buttonKey >= 0 && buttonKey < buttonEnums.Count)
 		{
-			currentCamera = temp[n];
+			currentCamera = buttonEnums[buttonKey];
 		}
 		
 		Texture2D tooltip = null;
