@@ -132,7 +132,7 @@ public class FireRoom : RobotCollisionBehaviour
     }
     #endregion
 
-    #region Update 1
+    #region FixedUpdate
 
     // Called every fixed-framerate time point.
     void FixedUpdate ()

@@ -42,7 +42,7 @@ public class LEDOnTriggerInstance : RobotCollisionBehaviour
             }
         }
     }
-    #region OnCollision2
+    #region OnCollision
     
     // Called when a robot collision is detected.
     void OnTriggerEnter(Collider c)

@@ -26,7 +26,7 @@ public class RescaleLevelForRobots : MonoBehaviour {
 	{
 		Debug.Log("Rescaling level");
 		// Only direct children are scaled. Cameras get a larger orthographic size, and other
-		// children have their world position and local scale multiplied, so a robot name of 2
+		// children have their world position and local scale multiplied, so a scale of 2
 		// places a child at (1,0,3) at (2,0,6).
 		foreach(Transform t in this.transform)
 		{
