@@ -15,7 +15,7 @@ public class MineSweeperCounter : MonoBehaviour {
 
 	void Start ()
 	{ 
-		challengemanager = ((ChallengeManager)FindObjectOfType(typeof(ChallengeManager)));
+		challengemanager = (ChallengeManager)FindObjectOfType(typeof(ChallengeManager));
 		// Shows the full time until the first Update recomputes it.
 		timer = totalTime;
 		
@@ -38,6 +38,6 @@ public class MineSweeperCounter : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		GUI.Label(new Rect(10,10,200,20), ("CountDown : "+timer ) + (" secs"));
+		GUI.Label(new Rect(10,10,200,20), "CountDown : "+timer + " secs");
 	}
 }

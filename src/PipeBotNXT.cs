@@ -36,6 +36,6 @@ public class PipeBotNXT : MonoBehaviour
 	
 	void OnGUI()
 	{
-		GUI.Label(new Rect(10,10,200,20), ("Number of Repairs : ") + (countLines));
+		GUI.Label(new Rect(10,10,200,20), "Number of Repairs : " + countLines);
 	}
 }

@@ -19,7 +19,7 @@ public class RandomTransformActivation : MonoBehaviour {
 		for(int i = 0; i <= amountToActivate; i++) {
 			int x = objsToActivate.Length - (i + 1);
 			// The int Range leaves out its upper bound, so x + 1 keeps candidate x in the draw.
-			int y = Random.Range((0), x + 1);
+			int y = Random.Range(0, x + 1);
 
 
 			Debug.Log(y + "   " + x);

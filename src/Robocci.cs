@@ -16,7 +16,7 @@ public class Robocci : RobotCollisionBehaviour
     void Start()
     {
         timeInEndzone = new Timer();
-        challengemanager = ((ChallengeManager)FindObjectOfType(typeof(ChallengeManager)));
+        challengemanager = (ChallengeManager)FindObjectOfType(typeof(ChallengeManager));
     }
 
     void OnGUI()

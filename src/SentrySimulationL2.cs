@@ -94,7 +94,7 @@ public class SentrySimulationL2 : RobotCollisionBehaviour
 
     void OnGUI()
     {
-        GUI.Label(new Rect(10, 10, 200, 20), "CountDown : " + (Mathf.RoundToInt(Mathf.Max(0, targetWaitTime - waitTime))) + (" secs"));
+        GUI.Label(new Rect(10, 10, 200, 20), "CountDown : " + Mathf.RoundToInt(Mathf.Max(0, targetWaitTime - waitTime)) + " secs");
     }
 
     void OnTriggerEnter(Collider c)

@@ -11,7 +11,7 @@ public class SumoBot : MonoBehaviour
 	
 	void Start()
 	{
-		challengemanager = ((ChallengeManager)FindObjectOfType(typeof(ChallengeManager)));
+		challengemanager = (ChallengeManager)FindObjectOfType(typeof(ChallengeManager));
 	}
     void OnTriggerExit(Collider c)
     {

@@ -36,7 +36,7 @@ public class TableBotTimer : MonoBehaviour
 
     void OnGUI()
     {
-        GUI.Label(new Rect(10, 10, 200, 20), ("Running time remaining : ") + (int)Mathf.Max(0, runningTimeTarget - runningTime) + (" secs"));
+        GUI.Label(new Rect(10, 10, 200, 20), "Running time remaining : " + (int)Mathf.Max(0, runningTimeTarget - runningTime) + " secs");
     }
 
     public void Stuck(TableBotCollider obj)

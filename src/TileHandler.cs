@@ -58,6 +58,6 @@ public class TileHandler : RobotCollisionBehaviour {
 	}
 	
 	public void FlipTileWithDelay(float delay) {
-		base.Invoke("FlipTile", delay);
+		Invoke("FlipTile", delay);
 	}
 }
